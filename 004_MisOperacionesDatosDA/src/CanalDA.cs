@@ -1,0 +1,16 @@
+namespace Mis.Operaciones.Datos.DA
+{
+    using BaseDatos;
+    using Mis.Operaciones.Datos;
+    using Mis.Operaciones.Modelo;
+    using Mis.Operaciones.Modelo.Interfaces;
+    using System.Data.SqlClient;
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class CanalDA
+    {
+    }
+}

@@ -1,0 +1,15 @@
+namespace Mis.Operaciones.Datos.DA
+{
+    using BaseDatos;
+    using Mis.Operaciones.Modelo;
+    using Mis.Operaciones.Modelo.Interfaces;
+    using System.Data.SqlClient;
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class EmpresaDA
+    {
+    }
+}

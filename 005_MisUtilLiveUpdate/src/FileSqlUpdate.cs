@@ -1,0 +1,76 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using Alpha.Util.Log;
+
+namespace Mis.Util.LiveUpdate
+{
+    public class FileSqlUpdate : AFileSqlUpdate
+    {
+
+
+
+        public override Boolean ActualizarBD(Int32 totalScript)
+        {
+            try
+            {
+                int sqlCount = 0;
+                using (StreamReader SourceReader = new StreamReader(FullPath))
+                {
+                    string fileData = SourceReader.ReadToEnd();
+
+                    fileData = fileData.Replace("\rgo\r\n", "1478963214789632147896321");
+                    fileData = fileData.Replace("\rgO\r\n", "1478963214789632147896321");
+                    fileData = fileData.Replace("\rGo\r\n", "1478963214789632147896321");
+                    fileData = fileData.Replace("\rGO\r\n", "1478963214789632147896321");
+                    fileData = fileData.Replace("\ngo\r\n", "1478963214789632147896321");
+                    fileData = fileData.Replace("\ngO\r\n", "1478963214789632147896321");
+                    fileData = fileData.Replace("\nGo\r\n", "1478963214789632147896321");
+                    fileData = fileData.Replace("\nGO\r\n", "1478963214789632147896321");
+                    fileData = fileData.Replace("\r\ngo\r\n", "1478963214789632147896321");
+                    fileData = fileData.Replace("\r\ngO\r\n", "1478963214789632147896321");
+                    fileData = fileData.Replace("\r\nGo\r\n", "1478963214789632147896321");
+                    fileData = fileData.Replace("\r\nGO\r\n", "1478963214789632147896321");
+
+
+                    string[] sqlSort = fileData.Split(new string[] { "1478963214789632147896321" }, StringSplitOptions.RemoveEmptyEntries);
+
+                    GenerateProgressEventArgs eee = new GenerateProgressEventArgs(totalScript, sqlSort.GetLength(0), 0);
+                    InvokeGenerateProgress(eee);
+
+                    foreach (string frag in sqlSort)
+                    {
+                        eee = new GenerateProgressEventArgs(totalScript, sqlSort.GetLength(0), sqlCount);
+                        InvokeGenerateProgress(eee);
+                        sqlCount++;
+
+                        MyLog.getLog().Debug(frag);
+
+                        UtilSql.ExecuteNonQuerySeguimiento(frag);
+                    }
+                    UtilSql.SqlTran.Commit();
+                    UtilSql.SqlConn.Close();
+                    UtilSql.SqlTran.Dispose();
+                    UtilSql.SqlTran = null;
+                    UtilSql.SqlConn.Dispose();
+                    UtilSql.SqlConn = null;
+
+                }
+                return true;
+
+            }
+            catch (Exception ee)
+            {
+                MyLog.getLog().Error(ee.Message);
+                UtilSql.SqlTran.Rollback();
+                UtilSql.SqlConn.Close();
+                UtilSql.SqlTran.Dispose();
+                UtilSql.SqlTran = null;
+                UtilSql.SqlConn.Dispose();
+                UtilSql.SqlConn = null;
+
+                return false;
+            }
+        }
+    }
+}
