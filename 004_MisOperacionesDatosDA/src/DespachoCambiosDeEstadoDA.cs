@@ -3,7 +3,6 @@ namespace Mis.Operaciones.Datos.DA
     using Alpha.Util.Log;
     using BaseDatos;
     using Mis.Operaciones.Modelo;
-    using Mis.Operaciones.Modelo.Interfaces;
     using System;
     using System.Collections.Generic;
     using System.Data;

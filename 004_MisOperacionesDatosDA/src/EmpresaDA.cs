@@ -2,7 +2,6 @@ namespace Mis.Operaciones.Datos.DA
 {
     using BaseDatos;
     using Mis.Operaciones.Modelo;
-    using Mis.Operaciones.Modelo.Interfaces;
     using System.Data.SqlClient;
     using System.Runtime.CompilerServices;
 

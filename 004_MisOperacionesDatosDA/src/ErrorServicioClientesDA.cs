@@ -3,7 +3,6 @@ namespace Mis.Operaciones.Datos.DA
     using BaseDatos;
     using Mis.Operaciones.Datos;
     using Mis.Operaciones.Modelo;
-    using Mis.Operaciones.Modelo.Interfaces;
     using System.Data.SqlClient;
 
     /// <summary>

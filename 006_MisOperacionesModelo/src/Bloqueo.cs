@@ -2,10 +2,12 @@ namespace Mis.Operaciones.Modelo
 {
     using System;
 
-    public class EstadosConsultar
+    public class Estado
     {
         public int ID { get; set; }
         public string Nombre { get; set; }
+        public string Descripcion { get; set; }
+        public int Actualizable { get; set; }
     }
 
     /// <summary>

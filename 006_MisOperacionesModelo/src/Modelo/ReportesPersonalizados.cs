@@ -1,6 +1,6 @@
 using System;
 
-namespace Mis.Operaciones.Modelo.Modelo
+namespace Mis.Operaciones.Modelo
 {
     /// <summary>
     /// Saved custom report; Campos holds the chosen fields as one string.
