@@ -1,16 +1,22 @@
+using System;
 using Mis.Operaciones.Datos;
 using Mis.Operaciones.Modelo;
 using Xunit;
 
 namespace MisOperaciones.Tests
 {
+    /// <summary>A procedure that fails: writers give -1 and readers null, as the forms expect.</summary>
     public class ErroresDATest
     {
         [Fact]
-        public void SinServidor_LosEscritoresDevuelvenMenosUnoYLosLectoresNull()
+        public void ProcedimientoQueFalla_EscritorDevuelveMenosUnoYLectorNull()
         {
-            Assert.Equal(-1, SqlFactory.getDespachantesDA().insert(new Despachante { CUIT_DESPACHANTE = "20111111112", NOMBRE = "X" }));
-            Assert.Null(SqlFactory.getDespachantesDA().selectall());
+            var estados = SqlFactory.getEstadoDA();
+            estados.insert(new Estado { Nombre = "ERR_A" });
+            int id = estados.insert(new Estado { Nombre = "ERR_B" });
+            Assert.Equal(-1, estados.update(new Estado { ID = id, Nombre = "ERR_A" }));
+
+            Assert.Null(SqlFactory.getReportesPersonalizadosDA().getConsultaReportesPersonalizados(-1, DateTime.Today, DateTime.Today));
         }
     }
 }
