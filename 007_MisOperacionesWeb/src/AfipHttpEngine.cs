@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using log4net;
 using Alpha.Util.Log;
-using Mis.Operaciones.Web.Server;
 using Mis.Operaciones.Web.ParseHtml;
 using HtmlAgilityPack;
 using System.Drawing;
