@@ -10,6 +10,7 @@ STANDIN=stubs/sqlserver/bin/Debug/net10.0/SqlServerStandIn.dll
 instalar_faltantes() {
     local faltan=()
     command -v mono >/dev/null || faltan+=(mono-devel)
+    command -v Xvfb >/dev/null || faltan+=(xvfb)
     ls -d /usr/lib/postgresql/*/bin >/dev/null 2>&1 || faltan+=(postgresql)
     if [ ${#faltan[@]} -gt 0 ]; then
         $SUDO apt-get update
@@ -66,6 +67,15 @@ iniciar_standin() {
     done
     echo "El stand-in de SQL Server no arrancó; ver $RUN/standin-$1.log" >&2
     return 1
+}
+
+# Starts Xvfb on display :99 when there is no display; XVFB_PID is then set.
+iniciar_pantalla() {
+    [ -n "$DISPLAY" ] && return 0
+    Xvfb :99 -screen 0 1280x800x24 >"$RUN/xvfb.log" 2>&1 &
+    XVFB_PID=$!
+    export DISPLAY=:99
+    sleep 1
 }
 
 detener_standin() {

@@ -1,6 +1,7 @@
 #!/bin/bash
 # Installs what is missing, builds everything and runs all tests against a fresh database behind
-# the SQL Server stand-in; what it started is stopped at the end.
+# the SQL Server stand-in, on an X display (Xvfb when DISPLAY is not set); what it started is
+# stopped at the end.
 set -e
 . "$(dirname "$0")/common.sh"
 instalar_faltantes
@@ -8,6 +9,7 @@ dotnet build MisOperaciones.sln
 iniciar_postgres
 terminar() {
     detener_standin 14331
+    [ -n "$XVFB_PID" ] && kill "$XVFB_PID" 2>/dev/null
     [ "$PG_INICIADO" = 1 ] && detener_postgres
     return 0
 }
@@ -15,4 +17,5 @@ trap terminar EXIT
 psql_local -d postgres -c "DROP DATABASE IF EXISTS misoperaciones_test"
 crear_base misoperaciones_test
 iniciar_standin 14331 misoperaciones_test
+iniciar_pantalla
 dotnet test MisOperaciones.sln --no-build

@@ -11,9 +11,8 @@ using System.Threading;
 
 using Mis.Operaciones.Modelo;
 using Mis.Operaciones.Web;
-using Mis.Operaciones.LiveUpdate;
-using Mis.Operaciones.Carga;
-using Mis.Operaciones.Carga.Estructura;
+using Mis.Util.LiveUpdate;
+using Alpha.Operaciones.Carga.Parser;
 using Mis.Operaciones.Datos;
 
 using Mis.Operaciones.ParserXml;
@@ -754,6 +753,18 @@ namespace Mis.Operaciones.Apps
                 return;
 
             cmdConsultar1_Click(sender, e);
+        }
+
+        /// <summary>
+        /// Starts the program: a second instance stops at once, the first opens the main window.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            if (getPrevInstance())
+                return;
+            Application.EnableVisualStyles();
+            Application.Run(new frmmain());
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using prncosto = DevExpress.XtraPrinting;
 using System.Diagnostics;
 using Alpha.Operaciones.Carga;
 using Alpha.Util;
+using Crud = Alpha.Util.Crud;
 using Alpha.Operaciones.Carga.Parser;
 using Mis.Operaciones.Apps;
 using Mis.Operaciones.Datos;

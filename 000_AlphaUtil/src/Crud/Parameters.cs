@@ -1,0 +1,9 @@
+namespace Alpha.Util.Crud
+{
+    /// <summary>
+    /// Parameter bag passed through IParameters.
+    /// </summary>
+    public class Parameters
+    {
+    }
+}

@@ -1,0 +1,23 @@
+#!/bin/bash
+# Starts the program as a user runs it here: PostgreSQL with the program's database (created
+# with the schema when missing), the SQL Server stand-in on 127.0.0.1:14330, an X display (Xvfb
+# when DISPLAY is not set) and then the program under Mono. What it started stops when the
+# program closes.
+set -e
+. "$(dirname "$0")/common.sh"
+instalar_faltantes
+dotnet build MisOperaciones.sln
+iniciar_postgres
+terminar() {
+    detener_standin 14330
+    [ -n "$XVFB_PID" ] && kill "$XVFB_PID" 2>/dev/null
+    [ "$PG_INICIADO" = 1 ] && detener_postgres
+    return 0
+}
+trap terminar EXIT
+existe_base misoperaciones || crear_base misoperaciones
+iniciar_standin 14330 misoperaciones
+iniciar_pantalla
+PROGRAMA="$PWD/002_MisOperacionesApps/bin/Debug/net48/Mis.Operaciones.Apps.exe"
+cd "$RUN"
+MONO_IOMAP=all mono "$PROGRAMA"
