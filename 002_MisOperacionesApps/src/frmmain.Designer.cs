@@ -729,7 +729,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.cboFechaInicial.Location = new System.Drawing.Point(6, 6);
             this.cboFechaInicial.Name = "cboFechaInicial";
-            this.cboFechaInicial.Size = new System.Drawing.Size(214, 21);
+            this.cboFechaInicial.Size = new System.Drawing.Size(196, 21);
             this.cboFechaInicial.TabIndex = 0;
             this.cboFechaInicial.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             // 
@@ -737,14 +737,14 @@ namespace Mis.Operaciones.Apps
             // 
             this.dteDesde.Location = new System.Drawing.Point(6, 34);
             this.dteDesde.Name = "dteDesde";
-            this.dteDesde.Size = new System.Drawing.Size(214, 21);
+            this.dteDesde.Size = new System.Drawing.Size(196, 21);
             this.dteDesde.TabIndex = 1;
             // 
             // dteHasta
             // 
             this.dteHasta.Location = new System.Drawing.Point(6, 62);
             this.dteHasta.Name = "dteHasta";
-            this.dteHasta.Size = new System.Drawing.Size(214, 21);
+            this.dteHasta.Size = new System.Drawing.Size(196, 21);
             this.dteHasta.TabIndex = 2;
             // 
             // labelControl1
@@ -759,7 +759,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.cboDespacho.Location = new System.Drawing.Point(6, 108);
             this.cboDespacho.Name = "cboDespacho";
-            this.cboDespacho.Size = new System.Drawing.Size(214, 21);
+            this.cboDespacho.Size = new System.Drawing.Size(196, 21);
             this.cboDespacho.TabIndex = 3;
             this.cboDespacho.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cboBusquedaEnter);
             // 
@@ -767,7 +767,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.cboDestinacion.Location = new System.Drawing.Point(6, 136);
             this.cboDestinacion.Name = "cboDestinacion";
-            this.cboDestinacion.Size = new System.Drawing.Size(214, 21);
+            this.cboDestinacion.Size = new System.Drawing.Size(196, 21);
             this.cboDestinacion.TabIndex = 4;
             this.cboDestinacion.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cboBusquedaEnter);
             // 
@@ -775,7 +775,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.cboEstado.Location = new System.Drawing.Point(6, 164);
             this.cboEstado.Name = "cboEstado";
-            this.cboEstado.Size = new System.Drawing.Size(214, 21);
+            this.cboEstado.Size = new System.Drawing.Size(196, 21);
             this.cboEstado.TabIndex = 5;
             this.cboEstado.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cboBusquedaEnter);
             // 
@@ -783,7 +783,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.cboCuitDespachante.Location = new System.Drawing.Point(6, 192);
             this.cboCuitDespachante.Name = "cboCuitDespachante";
-            this.cboCuitDespachante.Size = new System.Drawing.Size(214, 21);
+            this.cboCuitDespachante.Size = new System.Drawing.Size(196, 21);
             this.cboCuitDespachante.TabIndex = 6;
             this.cboCuitDespachante.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cboBusquedaEnter);
             // 
@@ -791,7 +791,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.cboCuitImpoImpo.Location = new System.Drawing.Point(6, 220);
             this.cboCuitImpoImpo.Name = "cboCuitImpoImpo";
-            this.cboCuitImpoImpo.Size = new System.Drawing.Size(214, 21);
+            this.cboCuitImpoImpo.Size = new System.Drawing.Size(196, 21);
             this.cboCuitImpoImpo.TabIndex = 7;
             this.cboCuitImpoImpo.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cboBusquedaEnter);
             // 
@@ -799,7 +799,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.cboCompradorVendedor.Location = new System.Drawing.Point(6, 248);
             this.cboCompradorVendedor.Name = "cboCompradorVendedor";
-            this.cboCompradorVendedor.Size = new System.Drawing.Size(214, 21);
+            this.cboCompradorVendedor.Size = new System.Drawing.Size(196, 21);
             this.cboCompradorVendedor.TabIndex = 8;
             this.cboCompradorVendedor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cboBusquedaEnter);
             // 
@@ -807,7 +807,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.cmdConsultar.Location = new System.Drawing.Point(6, 278);
             this.cmdConsultar.Name = "cmdConsultar";
-            this.cmdConsultar.Size = new System.Drawing.Size(214, 28);
+            this.cmdConsultar.Size = new System.Drawing.Size(196, 28);
             this.cmdConsultar.Text = "Consultar";
             this.cmdConsultar.TabIndex = 9;
             this.cmdConsultar.Click += new System.EventHandler(this.cmdConsultar1_Click);
@@ -816,7 +816,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.chkAvanzado.Location = new System.Drawing.Point(6, 312);
             this.chkAvanzado.Name = "chkAvanzado";
-            this.chkAvanzado.Size = new System.Drawing.Size(214, 24);
+            this.chkAvanzado.Size = new System.Drawing.Size(196, 24);
             this.chkAvanzado.Text = "Vista Avanzada";
             this.chkAvanzado.CheckedChanged += new System.EventHandler(this.chkAvanzado_CheckedChanged);
             // 
@@ -835,7 +835,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.cdmExportarExcel.Location = new System.Drawing.Point(6, 6);
             this.cdmExportarExcel.Name = "cdmExportarExcel";
-            this.cdmExportarExcel.Size = new System.Drawing.Size(214, 26);
+            this.cdmExportarExcel.Size = new System.Drawing.Size(196, 26);
             this.cdmExportarExcel.Text = "Exportar a Excel";
             this.cdmExportarExcel.Click += new System.EventHandler(this.cdmExportarExcel_Click);
             // 
@@ -843,7 +843,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.cmdGrabarColumnas.Location = new System.Drawing.Point(6, 36);
             this.cmdGrabarColumnas.Name = "cmdGrabarColumnas";
-            this.cmdGrabarColumnas.Size = new System.Drawing.Size(214, 26);
+            this.cmdGrabarColumnas.Size = new System.Drawing.Size(196, 26);
             this.cmdGrabarColumnas.Text = "Grabar Columnas";
             this.cmdGrabarColumnas.Click += new System.EventHandler(this.cmdGrabarColumnas_Click);
             // 
@@ -851,7 +851,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.checkButton1.Location = new System.Drawing.Point(6, 66);
             this.checkButton1.Name = "checkButton1";
-            this.checkButton1.Size = new System.Drawing.Size(214, 26);
+            this.checkButton1.Size = new System.Drawing.Size(196, 26);
             this.checkButton1.Text = "Edición en la grilla";
             this.checkButton1.DoubleClick += new System.EventHandler(this.checkButton1_DoubleClick);
             // 
@@ -859,7 +859,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.simpleButton7.Location = new System.Drawing.Point(6, 96);
             this.simpleButton7.Name = "simpleButton7";
-            this.simpleButton7.Size = new System.Drawing.Size(214, 26);
+            this.simpleButton7.Size = new System.Drawing.Size(196, 26);
             this.simpleButton7.Text = "Estados";
             this.simpleButton7.Click += new System.EventHandler(this.simpleButton7_Click);
             this.simpleButton7.Click += new System.EventHandler(this.simpleButton7_Click_1);
@@ -868,7 +868,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.Borrar.Location = new System.Drawing.Point(6, 126);
             this.Borrar.Name = "Borrar";
-            this.Borrar.Size = new System.Drawing.Size(214, 26);
+            this.Borrar.Size = new System.Drawing.Size(196, 26);
             this.Borrar.Text = "Reprocesar despachos";
             this.Borrar.Click += new System.EventHandler(this.Borrar_Click);
             // 
@@ -876,7 +876,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.button2.Location = new System.Drawing.Point(6, 156);
             this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(214, 26);
+            this.button2.Size = new System.Drawing.Size(196, 26);
             this.button2.Text = "Vaciar base de datos";
             this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
@@ -884,7 +884,7 @@ namespace Mis.Operaciones.Apps
             // 
             this.button1.Location = new System.Drawing.Point(6, 186);
             this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(214, 4);
+            this.button1.Size = new System.Drawing.Size(196, 4);
             this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.button1.FlatAppearance.BorderSize = 0;
             this.button1.TabStop = false;

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
@@ -304,7 +305,7 @@ namespace DevExpress.XtraBars.Ribbon
 
         private Control ArmarBoton(BarItemLink link)
         {
-            var boton = new Button { Text = link.Item.Caption, Size = new Size(84, 60) };
+            var boton = new Button { Text = link.Item.Caption, Size = new Size(76, 60) };
             boton.Click += (s, e) => link.Item.PerformClick(link);
             return boton;
         }
@@ -343,11 +344,11 @@ namespace DevExpress.XtraBars.Ribbon
             }
             else
             {
-                var fecha = new DateTimePicker { Width = item.Width, Format = DateTimePickerFormat.Short };
-                fecha.ValueChanged += (s, e) =>
+                var fecha = new TextBox { Width = item.Width };
+                fecha.TextChanged += (s, e) =>
                 {
                     if (!refrescando)
-                        item.EditValue = fecha.Value.Date;
+                        item.EditValue = DateEdit.Fecha(fecha.Text);
                 };
                 editor = fecha;
             }
@@ -395,18 +396,8 @@ namespace DevExpress.XtraBars.Ribbon
                     lista.Text = editItem.EditValue.ToString();
                 return;
             }
-            var fecha = (DateTimePicker)editor;
-            if (editItem.EditValue is DateTime)
-            {
-                fecha.CustomFormat = null;
-                fecha.Format = DateTimePickerFormat.Short;
-                fecha.Value = (DateTime)editItem.EditValue;
-            }
-            else
-            {
-                fecha.Format = DateTimePickerFormat.Custom;
-                fecha.CustomFormat = " ";
-            }
+            if (!editor.Focused)
+                editor.Text = editItem.EditValue is DateTime ? ((DateTime)editItem.EditValue).ToShortDateString() : "";
         }
     }
 }

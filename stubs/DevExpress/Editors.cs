@@ -137,18 +137,23 @@ namespace DevExpress.XtraEditors
         public RepositoryItemMemoEdit Properties { get; private set; }
     }
 
-    /// <summary>A date picker; Text is the date in the culture's short format.</summary>
-    public class DateEdit : DateTimePicker
+    /// <summary>
+    /// A date typed in the culture's short format; DateTime is DateTime.MinValue while the text is
+    /// not a date.
+    /// </summary>
+    public class DateEdit : TextBox
     {
-        public DateEdit()
+        public System.DateTime DateTime
         {
-            Format = DateTimePickerFormat.Short;
+            get { return Fecha(Text) ?? System.DateTime.MinValue; }
+            set { Text = value.ToShortDateString(); }
         }
 
-        public DateTime DateTime
+        /// <summary>The date a text holds, or null.</summary>
+        public static System.DateTime? Fecha(string texto)
         {
-            get { return Value; }
-            set { Value = value; }
+            System.DateTime fecha;
+            return System.DateTime.TryParse(texto, out fecha) ? fecha : (System.DateTime?)null;
         }
     }
 
