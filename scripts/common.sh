@@ -82,3 +82,11 @@ detener_standin() {
     [ -f "$RUN/standin-$1.pid" ] && kill "$(cat "$RUN/standin-$1.pid")" 2>/dev/null
     rm -f "$RUN/standin-$1.pid"
 }
+
+# Stops what this script started: the stand-in on port $1, Xvfb, and PostgreSQL if it started it.
+detener_todo() {
+    detener_standin "$1"
+    [ -n "$XVFB_PID" ] && kill "$XVFB_PID" 2>/dev/null
+    [ "$PG_INICIADO" = 1 ] && detener_postgres
+    return 0
+}

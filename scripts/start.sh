@@ -8,13 +8,7 @@ set -e
 instalar_faltantes
 dotnet build MisOperaciones.sln
 iniciar_postgres
-terminar() {
-    detener_standin 14330
-    [ -n "$XVFB_PID" ] && kill "$XVFB_PID" 2>/dev/null
-    [ "$PG_INICIADO" = 1 ] && detener_postgres
-    return 0
-}
-trap terminar EXIT
+trap 'detener_todo 14330' EXIT
 existe_base misoperaciones || crear_base misoperaciones
 iniciar_standin 14330 misoperaciones
 iniciar_pantalla

@@ -7,13 +7,7 @@ set -e
 instalar_faltantes
 dotnet build MisOperaciones.sln
 iniciar_postgres
-terminar() {
-    detener_standin 14331
-    [ -n "$XVFB_PID" ] && kill "$XVFB_PID" 2>/dev/null
-    [ "$PG_INICIADO" = 1 ] && detener_postgres
-    return 0
-}
-trap terminar EXIT
+trap 'detener_todo 14331' EXIT
 psql_local -d postgres -c "DROP DATABASE IF EXISTS misoperaciones_test"
 crear_base misoperaciones_test
 iniciar_standin 14331 misoperaciones_test

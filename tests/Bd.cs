@@ -22,6 +22,12 @@ namespace MisOperaciones.Tests
             }
         }
 
+        /// <summary>A pending reply of the portal, of query type tipo.</summary>
+        public static int Consulta(int tipo, string xml)
+        {
+            return (int)Escalar("INSERT INTO consultaafip (usuarioid, tipoconsultaafip_id, xml, fechadesde) VALUES (5, @p0, @p1, '2024-01-01') RETURNING id", tipo, xml);
+        }
+
         public static int Despacho(string nro, string fecha, string estado = "OFICIALIZADO", string despachante = "20111111112")
         {
             return (int)Escalar("INSERT INTO despacho (nrodespacho, fecha_oficializacion, estado, cuit_despachante, fob, destinacion)"

@@ -8,11 +8,6 @@ namespace MisOperaciones.Tests
     /// <summary>Replies stored as ConsultaAFIP rows, read by ParserConsulta through ParserXml.</summary>
     public class ParserConsultaTest
     {
-        private static int Consulta(int tipo, string xml)
-        {
-            return (int)Bd.Escalar("INSERT INTO consultaafip (tipoconsultaafip_id, xml) VALUES (@p0, @p1) RETURNING id", tipo, xml);
-        }
-
         private static bool Pendiente(int consulta)
         {
             return !(bool)Bd.Escalar("SELECT procesado FROM consultaafip WHERE id = @p0", consulta);
@@ -21,15 +16,15 @@ namespace MisOperaciones.Tests
         [Fact]
         public void Declaraciones_DosRegistrosUnErrorYUnaRespuestaMalFormada()
         {
-            int dos = Consulta(1, "<Declaraciones>"
+            int dos = Bd.Consulta(1, "<Declaraciones>"
                 + "<Declaracion><Valor>PAR001</Valor><CuitDespa>20111111112</CuitDespa><Estado>OFICIALIZADO</Estado>"
                 + "<FechaOficializacion>05/03/2024</FechaOficializacion><FobImporte>1.500,50</FobImporte>"
                 + "<PesoBruto>120,5</PesoBruto><Tipo>2</Tipo><Destinacion>IC04</Destinacion></Declaracion>"
                 + "<Declaracion><Valor>PAR002</Valor><FechaOficializacion>sin fecha</FechaOficializacion></Declaracion>"
                 + "</Declaraciones>");
             string error = "<Error><Codigo>12</Codigo><Mensaje>No hay datos</Mensaje></Error>";
-            int conError = Consulta(1, error);
-            int malFormada = Consulta(1, "<Declaraciones><Declaracion>");
+            int conError = Bd.Consulta(1, error);
+            int malFormada = Bd.Consulta(1, "<Declaraciones><Declaracion>");
 
             new ParserConsulta().ParsearConsultaEstados();
 
@@ -54,7 +49,7 @@ namespace MisOperaciones.Tests
         [Fact]
         public void SeguimientoDjai_UnItemPorRegistro()
         {
-            int djai = Consulta(4, "<SeguimientosDjai><SeguimientoDjai><iddtext>DJA001</iddtext><num_item>1</num_item>"
+            int djai = Bd.Consulta(4, "<SeguimientosDjai><SeguimientoDjai><iddtext>DJA001</iddtext><num_item>1</num_item>"
                 + "<num_subitem>2</num_subitem><codproducto>P1</codproducto><ncm>8471.30.12</ncm><estado>SALIDA</estado>"
                 + "<declarado>1.234,56</declarado><disponible>1.000,00</disponible>"
                 + "<fec_oficializa>10/02/2024</fec_oficializa><fec_vencimiento>10/08/2024</fec_vencimiento>"

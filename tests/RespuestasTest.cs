@@ -8,17 +8,12 @@ namespace MisOperaciones.Tests
 {
     public class RespuestasTest
     {
-        private static int Consulta(int tipo, string xml)
-        {
-            return (int)Bd.Escalar("INSERT INTO consultaafip (usuarioid, tipoconsultaafip_id, xml, fechadesde) VALUES (5, @p0, @p1, '2024-01-01') RETURNING id", tipo, xml);
-        }
-
         [Fact]
         public void Pendientes_PorTipoHastaMarcarseProcesadas()
         {
             string xmlLargo = new string('x', 6000);
-            int declaraciones = Consulta(1, xmlLargo);
-            int djai = Consulta(4, "<djai/>");
+            int declaraciones = Bd.Consulta(1, xmlLargo);
+            int djai = Bd.Consulta(4, "<djai/>");
             var da = SqlFactory.getConsultaAFIPDA();
 
             ConsultaAFIP pendiente = da.SeleccionarPendientes(1).Find(c => c.ID == declaraciones);
@@ -35,7 +30,7 @@ namespace MisOperaciones.Tests
         [Fact]
         public void Historial_GuardaDeclaracionesItemsYErrores()
         {
-            int consulta = Consulta(1, "");
+            int consulta = Bd.Consulta(1, "");
             SqlFactory.getHistorialDespachoDA().Insertar(new HistorialDespachos
             {
                 ConsultaID = consulta, NroDespacho = "HIS001", FOB = 10.5f, FECHA_OFICIALIZACION = new DateTime(2024, 2, 3), Tipo = 2
