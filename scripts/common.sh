@@ -47,13 +47,13 @@ detener_postgres() {
 
 # crear_base NOMBRE: a new database with the program's schema (004_MisOperacionesDatosDA/sql).
 crear_base() {
-    psql_local -d postgres -c "CREATE DATABASE \"$1\""
+    echo 'CREATE DATABASE :"base";' | psql_local -d postgres -v base="$1"
     psql_local -d "$1" -f 004_MisOperacionesDatosDA/sql/01_tablas.sql -f 004_MisOperacionesDatosDA/sql/02_procedimientos.sql
     echo "ALTER DATABASE :\"base\" SET misoperaciones.directorio_backup = :'dir';" | psql_local -d "$1" -v base="$1" -v dir="$RUN/backup"
 }
 
 existe_base() {
-    [ "$(psql_local -d postgres -tAc "SELECT 1 FROM pg_database WHERE datname = '$1'")" = 1 ]
+    [ "$(echo "SELECT 1 FROM pg_database WHERE datname = :'base';" | psql_local -d postgres -tA -v base="$1")" = 1 ]
 }
 
 # iniciar_standin PUERTO BASE: the SQL Server stand-in on 127.0.0.1:PUERTO over database BASE.

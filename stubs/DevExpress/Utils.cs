@@ -38,7 +38,7 @@ namespace DevExpress.Utils
     {
     }
 
-    /// <summary>Images by index; an index without an image gives null.</summary>
+    /// <summary>Images by index; the program ships none, so each index gives null.</summary>
     public class ImageCollection : Component, ISupportInitialize
     {
         public ImageCollection()
@@ -57,19 +57,16 @@ namespace DevExpress.Utils
         public void BeginInit() { }
         public void EndInit() { }
 
+        /// <summary>No images are stored here: every index gives null, and key names are not kept.</summary>
         public class ImageList
         {
-            private readonly List<Image> imagenes = new List<Image>();
-            private readonly Dictionary<int, string> nombres = new Dictionary<int, string>();
-
             public Image this[int index]
             {
-                get { return index >= 0 && index < imagenes.Count ? imagenes[index] : null; }
+                get { return null; }
             }
 
             public void SetKeyName(int index, string name)
             {
-                nombres[index] = name;
             }
         }
     }

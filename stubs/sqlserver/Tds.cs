@@ -112,7 +112,6 @@ namespace SqlServerStandIn
                 case TipoTds.BitN: return datos[inicio] != 0;
                 case TipoTds.FltN: return largo == 4 ? BitConverter.ToSingle(datos, inicio) : (object)BitConverter.ToDouble(datos, inicio);
                 case TipoTds.DateTimeN:
-                    if (largo == 4) return Base1900.AddDays(BitConverter.ToUInt16(datos, inicio)).AddMinutes(BitConverter.ToUInt16(datos, inicio + 2));
                     return Base1900.AddDays(BitConverter.ToInt32(datos, inicio)).AddTicks(BitConverter.ToUInt32(datos, inicio + 4) * 10000000L / 300);
                 default:
                     var magnitud = new byte[largo];
