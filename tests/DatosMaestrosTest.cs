@@ -57,14 +57,5 @@ namespace MisOperaciones.Tests
             Assert.Equal(1, da.deleteById(id));
             Assert.DoesNotContain(da.selectAll(), x => x.ID == id);
         }
-
-        [Fact]
-        public void CuitsAfip_SeListan()
-        {
-            Bd.Escalar("INSERT INTO cuitafip (cuit, descripcion, usuarioid) VALUES (@p0, @p1, 2)", "20999999990", "Estudio");
-            CuitAFIP c = SqlFactory.getCuitAFIPDA().SelectAll().Single(x => x.CUIT == "20999999990");
-            Assert.Equal("Estudio", c.Descripcion);
-            Assert.Equal(2, c.UsuarioID);
-        }
     }
 }

@@ -14,17 +14,28 @@ namespace MisOperaciones.Tests
             return (T)formulario.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(formulario);
         }
 
-        /// <summary>Runs the action, closing each modal window it opens; gives their count.</summary>
-        public static int CerrandoDialogos(Action accion)
+        /// <summary>
+        /// Runs the action, answering each modal window it opens in turn: the n-th window goes to
+        /// the n-th answer, run from the message loop so that the windows an answer opens are
+        /// answered too, and a window with no answer is closed. Gives the windows' titles.
+        /// </summary>
+        public static List<string> Respondiendo(Action accion, params Action<Form>[] respuestas)
         {
-            int cerrados = 0;
+            var titulos = new List<string>();
+            var vistos = new HashSet<Form>();
             var reloj = new Timer { Interval = 100 };
             reloj.Tick += (s, e) =>
             {
-                foreach (Form dialogo in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                foreach (Form dialogo in Application.OpenForms.Cast<Form>().Where(f => f.Modal && vistos.Add(f)).ToList())
                 {
-                    cerrados++;
-                    dialogo.Close();
+                    titulos.Add(dialogo.Text);
+                    if (titulos.Count > respuestas.Length)
+                        dialogo.Close();
+                    else
+                    {
+                        Action<Form> respuesta = respuestas[titulos.Count - 1];
+                        dialogo.BeginInvoke((Action)(() => respuesta(dialogo)));
+                    }
                 }
             };
             reloj.Start();
@@ -36,7 +47,13 @@ namespace MisOperaciones.Tests
             {
                 reloj.Dispose();
             }
-            return cerrados;
+            return titulos;
+        }
+
+        /// <summary>Runs the action, closing each modal window it opens; gives their count.</summary>
+        public static int CerrandoDialogos(Action accion)
+        {
+            return Respondiendo(accion).Count;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace MisOperaciones.Tests
                 .Where(n => n.StartsWith(prefijo)).OrderBy(n => n).ToList();
         }
 
-        private static frmmain Abrir()
+        internal static frmmain Abrir()
         {
             RegSettings.FechaInicial = (int)FechaInicial.EnumFechaInicial.Mes_Actual_Dia_1;
             var formulario = new frmmain();

@@ -293,7 +293,7 @@ namespace Mis.Operaciones.Apps
             if (this._parent != null)
             {
                 // Reports the window as cancelled. frmEnter also ends through this method after a
-                // successful insert or update, so the flag is true there as well.
+                // successful update, so the flag is true there as well.
                 _parent.cancel(true);
                 this.Close();
             }
@@ -358,9 +358,11 @@ namespace Mis.Operaciones.Apps
         {
             switch (_paramMode)
             {
+                // A successful insert closes without frmClose, so the list sees no cancel and
+                // reloads.
                 case Alpha.Util.Crud.CRUD.INSERT:
                     if (this.frmInsert() >= 0)
-                        this.frmClose();
+                        this.Close();
                     break;
                 case Alpha.Util.Crud.CRUD.UPDATE:
                     if (frmUpdate() >= 0)

@@ -320,8 +320,9 @@ namespace Mis.Operaciones.Apps
             {
                 case CRUD.Insert:
                     // The form closes only on a result of zero or more. A failed insert returns -1
-                    // and keeps the form open with the user's input.
-                    if (frmInsert() >= 0) { frmClose(); }
+                    // and keeps the form open with the user's input. Closing without frmClose
+                    // leaves the parent uncancelled, so it reloads.
+                    if (frmInsert() >= 0) { Close(); }
                     break;
                 case CRUD.Update:
                     if (frmUpdate() >= 0) { frmClose(); }

@@ -336,9 +336,9 @@ namespace Mis.Operaciones.Apps
             {
                 case CRUD.Insert:
                     // The dialog stays open on a negative result so the user can correct the
-                    // fields after the error message; frmClose then sets the parent's cancel flag
-                    // back to true.
-                    if (frmInsert() >= 0) { this.frmClose(); }
+                    // fields after the error message; on success it closes without frmClose, so
+                    // the parent sees no cancel and reloads.
+                    if (frmInsert() >= 0) { Close(); }
                     break;
 
                 case CRUD.Update:

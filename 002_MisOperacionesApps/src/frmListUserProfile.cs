@@ -11,10 +11,11 @@ namespace Mis.Operaciones.Apps
     public partial class frmListUserProfile : Form, IParameters
     {
         /// <summary>
-        /// Shared with the detail window through the IParameters contract; each refill of the grid
-        /// reads this same list, so changes made there show only if they land in this list.
+        /// Read again from the database before each refill of the grid, so what the detail window
+        /// saves shows in the list.
         /// </summary>
         List<UserProfile> _listUserProfile = null;
+        private Datos.DA.UserProfileDA _UserProfileDA = SqlFactory.getUserProfileDA();
         private IParameters _parent = null;
         private Parameters _param = null;
         private bool _isCancel = false;
@@ -183,6 +184,7 @@ namespace Mis.Operaciones.Apps
         #region eventos form
         private void frmListUserProfile_Load(object sender, EventArgs e)
         {
+            _listUserProfile = _UserProfileDA.SelectAll();
             llenarGrilla(_listUserProfile);
             doResize();
             // In SELECT mode Enter and double-click open for editing instead of picking, so the
@@ -215,6 +217,7 @@ namespace Mis.Operaciones.Apps
             frm.ShowDialog();
             if (!isCancel())
             {
+                _listUserProfile = _UserProfileDA.SelectAll();
                 llenarGrilla(_listUserProfile);
             }
 
@@ -236,6 +239,7 @@ namespace Mis.Operaciones.Apps
                 frm.ShowDialog();
                 // Unlike insert, the grid is refilled whether or not the detail window was
                 // cancelled.
+                _listUserProfile = _UserProfileDA.SelectAll();
                 llenarGrilla(_listUserProfile);
             }
 
@@ -254,6 +258,7 @@ namespace Mis.Operaciones.Apps
                 frmUserProfile frm = new frmUserProfile();
                 frm.setParent(this, CRUD.DELETE);
                 frm.ShowDialog();
+                _listUserProfile = _UserProfileDA.SelectAll();
                 llenarGrilla(_listUserProfile);
             }
         }

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Mis.Operaciones.Modelo;
 using Alpha.Util;
 using Alpha.Util.Crud;
+using Mis.Operaciones.Datos;
 
 namespace Mis.Operaciones.Apps
 {
@@ -11,6 +12,7 @@ namespace Mis.Operaciones.Apps
     {
         #region Atributos privados y metodos set / gets necesarios para el proceso del CRUD.
         private UserProfile _UserProfile;
+        private Datos.DA.UserProfileDA _UserProfileDA;
         private IParameters _parent;
         private Parameters _param;
         private bool _isCancel;
@@ -172,6 +174,10 @@ namespace Mis.Operaciones.Apps
         /****************** empiezo a definir eventos ***************/
         private void frmUserProfile_Load(object sender, EventArgs e)
         {
+            _UserProfileDA = SqlFactory.getUserProfileDA();
+            enableToolbar(toolStripMenu);
+            setTitulo();
+            if (_paramMode != CRUD.Insert) frmLoad();
         }
         /// <summary>
         /// Toolbar and hidden buttons run the action and close directly, without the result check
@@ -280,9 +286,10 @@ namespace Mis.Operaciones.Apps
             switch (_paramMode)
             {
                 case CRUD.Insert:
+                    // Closing without frmClose leaves the parent uncancelled, so it reloads.
                     if (frmInsert() >= 0)
                     {
-                        frmClose();
+                        Close();
                     }
                     break;
 
@@ -365,9 +372,9 @@ namespace Mis.Operaciones.Apps
         }
 
         /// <summary>
-        /// Copies the edited name into the parent's selected object. With no selection a fresh
-        /// UserProfile is used instead. Returns 1 on success and -1 after showing the error. With
-        /// no parent, the cast line throws and the method returns -1.
+        /// Copies the edited name into the parent's selected object and saves it. With no
+        /// selection a fresh UserProfile is used instead. Returns 1 on success and -1 after showing
+        /// the error. With no parent, the cast line throws and the method returns -1.
         /// </summary>
         public int frmUpdate()
         {
@@ -379,6 +386,7 @@ namespace Mis.Operaciones.Apps
                     _UserProfile = new UserProfile();
                 }
                 _UserProfile.UserName = txtUserName.Text;
+                _UserProfileDA.UserProfileUpDate(_UserProfile);
                 _parent.cancel(false);
                 return 1;
             }
@@ -399,8 +407,8 @@ namespace Mis.Operaciones.Apps
         }
 
         /// <summary>
-        /// Returns 0 on success and -1 after showing the error. The finally block clears the
-        /// parent's cancel flag in every case.
+        /// Returns the new UserId, or -1 when the insert fails or throws (the error is then shown).
+        /// The finally block clears the parent's cancel flag in every case.
         /// </summary>
         public int frmInsert()
         {
@@ -408,7 +416,7 @@ namespace Mis.Operaciones.Apps
             {
                 UserProfile _newUserProfile = new UserProfile();
                 _newUserProfile.UserName = txtUserName.Text;
-                return 0;
+                return _UserProfileDA.UserProfileInsert(_newUserProfile);
             }
             catch (Exception ex)
             {
@@ -428,6 +436,7 @@ namespace Mis.Operaciones.Apps
         {
             try
             {
+                _UserProfileDA.UserProfileDeleteById((_parent.getSelectedObject() as UserProfile).UserId);
             }
             finally
             {

@@ -31,6 +31,11 @@ CREATE TABLE cuitafip (
     usuarioid   int NOT NULL DEFAULT 0
 );
 
+CREATE TABLE userprofile (
+    userid   serial PRIMARY KEY,
+    username varchar(56)
+);
+
 CREATE TABLE despacho (
     id                        serial PRIMARY KEY,
     cuit_despachante          varchar(15),

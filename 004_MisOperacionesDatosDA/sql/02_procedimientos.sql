@@ -137,6 +137,63 @@ LANGUAGE sql AS $$
     SELECT id, cuit, descripcion, usuarioid FROM cuitafip ORDER BY cuit
 $$;
 
+CREATE FUNCTION sp_cuitafipinsert(cuit varchar, descripcion varchar DEFAULT NULL, usuarioid int DEFAULT 0)
+RETURNS TABLE ("@ID" int, "@RETURN_VALUE" int)
+LANGUAGE sql AS $$
+    INSERT INTO cuitafip (cuit, descripcion, usuarioid) VALUES (cuit, descripcion, usuarioid)
+    RETURNING id, 0
+$$;
+
+CREATE FUNCTION sp_cuitafipupdate(id int, cuit varchar, descripcion varchar DEFAULT NULL, usuarioid int DEFAULT 0)
+RETURNS TABLE ("@@ROWCOUNT" bigint)
+LANGUAGE sql AS $$
+    WITH cambiados AS (
+        UPDATE cuitafip
+           SET cuit = sp_cuitafipupdate.cuit, descripcion = sp_cuitafipupdate.descripcion,
+               usuarioid = sp_cuitafipupdate.usuarioid
+         WHERE cuitafip.id = sp_cuitafipupdate.id
+        RETURNING 1)
+    SELECT count(*) FROM cambiados
+$$;
+
+CREATE FUNCTION sp_cuitafipdelete(id int)
+RETURNS TABLE ("@@ROWCOUNT" bigint)
+LANGUAGE sql AS $$
+    WITH borrados AS (DELETE FROM cuitafip WHERE cuitafip.id = sp_cuitafipdelete.id RETURNING 1)
+    SELECT count(*) FROM borrados
+$$;
+
+-- Usuarios ---------------------------------------------------------------------------------------
+
+CREATE FUNCTION sp_userprofileloadall()
+RETURNS TABLE ("UserId" int, "UserName" varchar)
+LANGUAGE sql AS $$
+    SELECT userid, username FROM userprofile ORDER BY username
+$$;
+
+CREATE FUNCTION sp_userprofileinsert(username varchar DEFAULT NULL)
+RETURNS TABLE ("@UserId" int, "@RETURN_VALUE" int)
+LANGUAGE sql AS $$
+    INSERT INTO userprofile (username) VALUES (username) RETURNING userid, 0
+$$;
+
+CREATE FUNCTION sp_userprofileupdate(userid int, username varchar DEFAULT NULL)
+RETURNS TABLE ("@@ROWCOUNT" bigint)
+LANGUAGE sql AS $$
+    WITH cambiados AS (
+        UPDATE userprofile SET username = sp_userprofileupdate.username
+         WHERE userprofile.userid = sp_userprofileupdate.userid
+        RETURNING 1)
+    SELECT count(*) FROM cambiados
+$$;
+
+CREATE FUNCTION sp_userprofiledelete(userid int)
+RETURNS TABLE ("@@ROWCOUNT" bigint)
+LANGUAGE sql AS $$
+    WITH borrados AS (DELETE FROM userprofile WHERE userprofile.userid = sp_userprofiledelete.userid RETURNING 1)
+    SELECT count(*) FROM borrados
+$$;
+
 -- Operaciones -----------------------------------------------------------------------------------
 
 -- NULL means no filter; text filters match any part, ignoring case; dates compare by day.

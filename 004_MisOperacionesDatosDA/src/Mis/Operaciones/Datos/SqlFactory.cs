@@ -441,5 +441,19 @@ namespace Mis.Operaciones.Datos
         }
         #endregion
 
+        #region UserProfileDA
+        static DA.UserProfileDA _UserProfileDA = null;
+
+        public static DA.UserProfileDA getUserProfileDA()
+        {
+            if (_UserProfileDA == null)
+            {
+                _UserProfileDA = new DA.UserProfileDA();
+            }
+
+            return _UserProfileDA;
+        }
+        #endregion
+
     }
 }
