@@ -6,6 +6,8 @@ SUDO=$([ "$(id -u)" -eq 0 ] || echo sudo)
 RUN=${MISOP_RUN:-/tmp/misoperaciones}
 PG_PUERTO=${MISOP_PG_PUERTO:-55432}
 STANDIN=stubs/sqlserver/bin/Debug/net10.0/SqlServerStandIn.dll
+# The program is written for its users' culture, which reads dates day first (dd/MM/yyyy).
+IDIOMA=es_AR.UTF-8
 
 instalar_faltantes() {
     local faltan=()

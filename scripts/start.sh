@@ -14,4 +14,4 @@ iniciar_standin 14330 misoperaciones
 iniciar_pantalla
 PROGRAMA="$PWD/002_MisOperacionesApps/bin/Debug/net48/Mis.Operaciones.Apps.exe"
 cd "$RUN"
-MONO_IOMAP=all mono "$PROGRAMA"
+LANG=$IDIOMA MONO_IOMAP=all mono "$PROGRAMA"

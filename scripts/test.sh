@@ -12,4 +12,4 @@ psql_local -d postgres -c "DROP DATABASE IF EXISTS misoperaciones_test"
 crear_base misoperaciones_test
 iniciar_standin 14331 misoperaciones_test
 iniciar_pantalla
-dotnet test MisOperaciones.sln --no-build
+LANG=$IDIOMA dotnet test MisOperaciones.sln --no-build

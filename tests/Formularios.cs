@@ -14,6 +14,12 @@ namespace MisOperaciones.Tests
             return (T)formulario.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(formulario);
         }
 
+        /// <summary>Raises the control's event as the user's input does (On + the event's name).</summary>
+        public static void Provocar(Control control, string evento, EventArgs argumentos)
+        {
+            typeof(Control).GetMethod("On" + evento, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { argumentos });
+        }
+
         /// <summary>
         /// Runs the action, answering each modal window it opens in turn: the n-th window goes to
         /// the n-th answer, run from the message loop so that the windows an answer opens are

@@ -24,7 +24,7 @@ namespace MisOperaciones.Tests
         /// <summary>A key pressed on the form, which sees it first (KeyPreview).</summary>
         private static void Tecla(Form formulario, Keys tecla)
         {
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(formulario, new object[] { new KeyEventArgs(tecla) });
+            Formularios.Provocar(formulario, "KeyDown", new KeyEventArgs(tecla));
         }
 
         /// <summary>Types each value (after its box's name) into the form.</summary>

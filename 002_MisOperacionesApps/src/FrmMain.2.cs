@@ -179,7 +179,11 @@ namespace Mis.Operaciones.Apps
             gridView1.Columns["MotivoDeAnulacion"].Caption = "Motivo De Anulacion";
             gridView1.Columns["Tipo"].Caption = "Tipo";
             gridView1.Columns["VencimientoTemporal"].Caption = "Vencimiento Temporal";
-            
+
+            // The layout saved with "Grabar Columnas" comes back over the default captions.
+            if (RestaurarRegistro)
+                gridView1.RestoreLayoutFromRegistry(GrillaKey);
+
 
             Cursor.Current = System.Windows.Forms.Cursors.Default;
             cmdConsultar.Enabled = true;
@@ -209,7 +213,7 @@ namespace Mis.Operaciones.Apps
 
                                break;
                         }
-                    case "despacho":
+                    case "nrodespacho":
                         {
                             col.Visible = true; 
                             col.MinWidth = 130;
@@ -224,7 +228,7 @@ namespace Mis.Operaciones.Apps
                         }
 
 
-                    case "cuit_impo_expo":
+                    case "cuit_impoexpo":
                         {
                             col.Visible = true;
                             break;
@@ -241,7 +245,7 @@ namespace Mis.Operaciones.Apps
 
 
 
-                    case "comprador_vendedor":
+                    case "vendedor":
                         {
                             col.Visible = true;
                             col.MinWidth = 200;
@@ -271,7 +275,7 @@ namespace Mis.Operaciones.Apps
                             break;
                         }
 
-                    case "id_estado_despacho":
+                    case "estado":
                         {
                             col.Visible = true;
                             col.OptionsColumn.AllowEdit = true;
@@ -972,6 +976,7 @@ namespace Mis.Operaciones.Apps
                         navBarControl2.Visible = true;
                         chkAvanzado.Visible = true;
                         cmdGrabarColumnas.Visible = true;
+                        CargarDatosOperaciones(true);
 
 
 
@@ -1073,6 +1078,7 @@ namespace Mis.Operaciones.Apps
                         {
                             navBarControl2.Visible = false;
                             VisibilidadTab(rpEstadosDespachos);
+                            CargarDatosEstadoOperacion();
                             break;
                         }
                     

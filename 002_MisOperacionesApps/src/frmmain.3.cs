@@ -65,13 +65,32 @@ namespace Mis.Operaciones.Apps
             ToolTip1.Show(msgCuerpo, this.ribbonControl1, 0, 0, 2500);
         }
 
+        /// <summary>
+        /// Saves the focused despacho of the "Estados de Operaciones" grid: a state other than the
+        /// stored one is recorded as a state change, and its observations are stored. Other grids
+        /// hold no despachos, so nothing happens there.
+        /// </summary>
         private void GuardarDatos(Object sender, EventArgs e)
         {
+            Despacho despacho = gridView1.GetRow(gridView1.FocusedRowHandle) as Despacho;
+            if (despacho == null)
+                return;
+            DespachoDA despachoDA = SqlFactory.getDespachoDA();
+            Despacho guardado = despachoDA.Seleccionar(despacho.ID);
+            if (guardado != null && guardado.Estado != despacho.Estado)
+                despachoDA.InsertarCambioEstado(DateTime.Now, despacho.Estado, despacho.ID);
+            despachoDA.ModificarObservaciones(despacho.ID, despacho.Observaciones);
+            MensajeTooltip(sender, 0);
         }
 
         private void bbiRefrescar_ItemClick(object sender, ItemClickEventArgs e)
         {
-            
+            switch (((RibbonPageGroupItemLinkCollection)e.Link.LinkedObject).PageGroup.Name)
+            {
+                case "rpgEstadosDespachosNavegacion":
+                    CargarDatosEstadoOperacion();
+                    break;
+            }
         }
 
         private void bbiAnterior_ItemClick(object sender, ItemClickEventArgs e)
@@ -222,6 +241,8 @@ namespace Mis.Operaciones.Apps
 
         private void sbGuardarEdicion_Click(object sender, EventArgs e)
         {
+            GuardarDatos(sender, e);
+            popupControlContainer1.HidePopup();
         }
 
         private void ribbonControl1_Click(object sender, EventArgs e)
@@ -670,6 +691,9 @@ namespace Mis.Operaciones.Apps
         private void bbiProcesar_ItemClick(object sender, ItemClickEventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
+            frmWait espera = new frmWait(this);
+            espera.Show(this);
+            Application.DoEvents();
             try
             {
                 ParserConsulta pc = new ParserConsulta();
@@ -684,6 +708,7 @@ namespace Mis.Operaciones.Apps
             }
             finally
             {
+                espera.Close();
                 Cursor.Current = Cursors.Default;
             }
             MessageBox.Show("Finlizó la tarea solicitada", "Alpha Operaciones ", MessageBoxButtons.OK, MessageBoxIcon.Information,

@@ -370,13 +370,41 @@ namespace Mis.Operaciones.Apps
             
         }
 
+        /// <summary>
+        /// The "Estados de Operaciones" page: the despachos whose state may still change (an
+        /// updatable state, or items read from the portal), to edit their state and observations.
+        /// </summary>
         private void CargarDatosEstadoOperacion()
         {
+            MostrarDespachos(SqlFactory.getDespachoDA().SeleccionarActualizarEstados(), "Estados de Operaciones");
         }
+
+        /// <summary>
+        /// Binds a list of despachos to the cleared grid under the given title.
+        /// </summary>
+        private void MostrarDespachos(List<Despacho> despachos, string titulo)
+        {
+            gridControl1.DataSource = null;
+            gridView1.Columns.Clear();
+            gridControl1.DataSource = despachos;
+            gridView1.GridControl = gridControl1;
+            stCantidadReg.Text = " -  Cantidad de Registros: " + despachos.Count;
+            TitularGrilla(titulo);
+        }
+
+        /// <summary>
+        /// Names what the grid shows; Consultar reloads by this title and exports use it.
+        /// </summary>
+        private void TitularGrilla(string titulo)
+        {
+            DatosGrilla datosDeLaGrilla = new DatosGrilla();
+            datosDeLaGrilla.Titulo = titulo;
+            gridView1.Tag = datosDeLaGrilla;
+        }
+
         /// <summary>
         /// Binds the full ReporteFechas list with no date filter and then renames selected columns.
-        /// The button is disabled while the query runs. Only the null path shown here turns it back
-        /// on.
+        /// The button is disabled while the query runs and enabled again on either outcome.
         /// </summary>
         private void llegarGrillaFechas()
         {
@@ -404,6 +432,8 @@ namespace Mis.Operaciones.Apps
                 return;
             }
             gridControl1.DataSource = _listReporteFechas;
+            bbiConsultar.Enabled = true;
+            TitularGrilla("Reporte General");
 
 
             gridView1.GridControl = gridControl1;
@@ -451,7 +481,7 @@ namespace Mis.Operaciones.Apps
             DateTime Desde = Convert.ToDateTime(desde);
             DateTime Hasta = Convert.ToDateTime(hasta);
 
-            // Disabled during the query. Only the null path below re-enables it.
+            // Disabled during the query, and enabled again on either outcome.
             bbiConsultar.Enabled = false;
             _listReporteFechas = SqlFactory.getReporteFechasDA().selectAll();
             if (_listReporteFechas == null)
@@ -461,6 +491,8 @@ namespace Mis.Operaciones.Apps
                 return;
             }
             gridControl1.DataSource = _listReporteFechas;
+            bbiConsultar.Enabled = true;
+            TitularGrilla("Reporte General");
 
 
             gridView1.GridControl = gridControl1;
@@ -468,8 +500,12 @@ namespace Mis.Operaciones.Apps
            
         }
 
+        /// <summary>
+        /// The despachos not finished yet: those whose state is marked updatable.
+        /// </summary>
         private void CargarDatosReporteIncompletos()
         {
+            MostrarDespachos(SqlFactory.getDespachoDA().SeleccionarDespachosParaVencimientos2(), "Despachos Incompletos");
         }
 
          

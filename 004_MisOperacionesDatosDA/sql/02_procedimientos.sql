@@ -224,6 +224,34 @@ LANGUAGE sql AS $$
      ORDER BY f."FECHA_OFICIALIZACION" DESC, f."NroDespacho"
 $$;
 
+-- The items of a despacho; each NULL parameter is no filter.
+CREATE FUNCTION sp_despachoitemsloaddynamically(
+    id int DEFAULT NULL, nrodespacho varchar DEFAULT NULL, nroitem varchar DEFAULT NULL,
+    nrosubitem varchar DEFAULT NULL, fechaoficializacion timestamp DEFAULT NULL,
+    fechavencimiento timestamp DEFAULT NULL, unidadmedida varchar DEFAULT NULL, ncm varchar DEFAULT NULL,
+    estado varchar DEFAULT NULL, disponible numeric DEFAULT NULL, declarado numeric DEFAULT NULL,
+    codproducto varchar DEFAULT NULL, despacho_id int DEFAULT NULL, usuarioid int DEFAULT NULL,
+    subregimen varchar DEFAULT NULL, fechaactualizacion timestamp DEFAULT NULL)
+RETURNS TABLE ("ID" int, "NroDespacho" varchar, "NroItem" varchar, "NroSubItem" varchar,
+               "FechaOficializacion" timestamp, "FechaVencimiento" timestamp, "UnidadMedida" varchar,
+               "NCM" varchar, "Estado" varchar, "Disponible" numeric, "Declarado" numeric, "CodProducto" varchar,
+               "Despacho_ID" int, "UsuarioID" int, "Subregimen" varchar, "FechaActualizacion" timestamp)
+LANGUAGE sql AS $$
+    SELECT i.id, i.nrodespacho, i.nroitem, i.nrosubitem, i.fechaoficializacion, i.fechavencimiento,
+           i.unidadmedida, i.ncm, i.estado, i.disponible, i.declarado, i.codproducto, i.despacho_id,
+           i.usuarioid, i.subregimen, i.fechaactualizacion
+      FROM despachoitems i
+     WHERE ($1 IS NULL OR i.id = $1) AND ($2 IS NULL OR i.nrodespacho = $2)
+       AND ($3 IS NULL OR i.nroitem = $3) AND ($4 IS NULL OR i.nrosubitem = $4)
+       AND ($5 IS NULL OR i.fechaoficializacion = $5) AND ($6 IS NULL OR i.fechavencimiento = $6)
+       AND ($7 IS NULL OR i.unidadmedida = $7) AND ($8 IS NULL OR i.ncm = $8)
+       AND ($9 IS NULL OR i.estado = $9) AND ($10 IS NULL OR i.disponible = $10)
+       AND ($11 IS NULL OR i.declarado = $11) AND ($12 IS NULL OR i.codproducto = $12)
+       AND ($13 IS NULL OR i.despacho_id = $13) AND ($14 IS NULL OR i.usuarioid = $14)
+       AND ($15 IS NULL OR i.subregimen = $15) AND ($16 IS NULL OR i.fechaactualizacion = $16)
+     ORDER BY i.nroitem, i.nrosubitem
+$$;
+
 -- Items whose officialisation day falls in the range.
 CREATE FUNCTION seleccionardespachoitemsxfecha(fechadesde timestamp, fechahasta timestamp)
 RETURNS TABLE ("ID" int, "NroDespacho" varchar, "NroItem" varchar, "NroSubItem" varchar,
@@ -259,6 +287,43 @@ LANGUAGE sql AS $$
       LEFT JOIN estadodespacho e ON e.despachoid = d.id
      GROUP BY d.id
      ORDER BY d.id
+$$;
+
+-- The despacho with that id, as it is stored.
+CREATE FUNCTION seleccionardespacho(id int)
+RETURNS SETOF despacho
+LANGUAGE sql AS $$
+    SELECT * FROM despacho d WHERE d.id = seleccionardespacho.id
+$$;
+
+-- The despacho takes the state, and the change is kept in its history (dated now when no date
+-- is given).
+CREATE FUNCTION insertarcambioestado(estado varchar, despachoid int, fecha timestamp DEFAULT NULL)
+RETURNS void
+LANGUAGE sql AS $$
+    INSERT INTO estadodespacho (fecha, estado, despachoid) VALUES (coalesce(fecha, now()), estado, despachoid);
+    UPDATE despacho SET estado = insertarcambioestado.estado WHERE despacho.id = insertarcambioestado.despachoid;
+$$;
+
+CREATE FUNCTION modificarobservaciones(id int, observaciones text DEFAULT NULL)
+RETURNS void
+LANGUAGE sql AS $$
+    UPDATE despacho SET observaciones = modificarobservaciones.observaciones WHERE despacho.id = modificarobservaciones.id
+$$;
+
+-- The states list: ID first and Nombre second, as both readers expect.
+CREATE FUNCTION seleccionarestados()
+RETURNS TABLE ("ID" int, "Nombre" varchar, "Descripcion" varchar, "Actualizable" int)
+LANGUAGE sql AS $$
+    SELECT id, nombre, descripcion, actualizable FROM estado ORDER BY nombre
+$$;
+
+-- How many despachos of the user are in the state; user 0 counts every user's.
+CREATE FUNCTION cantidadestado(estado varchar, usuarioid int DEFAULT 0)
+RETURNS TABLE ("Cantidad" bigint)
+LANGUAGE sql AS $$
+    SELECT count(*) FROM despacho d
+     WHERE d.estado = cantidadestado.estado AND (cantidadestado.usuarioid = 0 OR d.usuarioid = cantidadestado.usuarioid)
 $$;
 
 -- Reportes personalizados -----------------------------------------------------------------------

@@ -688,5 +688,27 @@ namespace DevExpress.XtraGrid.Views.Grid
             using (RegistryKey clave = Registry.CurrentUser.CreateSubKey(path))
                 clave.SetValue("Layout", string.Join(";", Columns.Select(c => c.FieldName + "|" + c.Visible + "|" + c.Caption)));
         }
+
+        /// <summary>
+        /// Gives the columns of the field names stored by SaveLayoutToRegistry under HKCU\path their
+        /// stored visibility and caption; nothing changes when nothing is stored there.
+        /// </summary>
+        public void RestoreLayoutFromRegistry(string path)
+        {
+            using (RegistryKey clave = Registry.CurrentUser.OpenSubKey(path))
+            {
+                string layout = clave == null ? null : clave.GetValue("Layout") as string;
+                if (string.IsNullOrEmpty(layout))
+                    return;
+                foreach (string[] partes in layout.Split(';').Select(c => c.Split('|')))
+                {
+                    GridColumn columna = Columns[partes[0]];
+                    if (columna == null || partes.Length < 3)
+                        continue;
+                    columna.Visible = bool.Parse(partes[1]);
+                    columna.Caption = partes[2];
+                }
+            }
+        }
     }
 }
