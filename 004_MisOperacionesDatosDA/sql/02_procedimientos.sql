@@ -435,6 +435,17 @@ LANGUAGE sql AS $$
      ORDER BY id
 $$;
 
+CREATE FUNCTION seleccionarconsultaafip(id int)
+RETURNS TABLE ("ID" int, "UsuarioID" int, "XML" text, "TipoConsultaAFIP_ID" int, "Fecha" timestamp,
+               "FechaDesde" timestamp, "FechaHasta" timestamp, "CuitDespachante" varchar,
+               "CuitImpoExpo" varchar, "Procesado" boolean)
+LANGUAGE sql AS $$
+    SELECT c.id, c.usuarioid, c.xml, c.tipoconsultaafip_id, c.fecha, c.fechadesde, c.fechahasta, c.cuitdespachante,
+           c.cuitimpoexpo, c.procesado
+      FROM consultaafip c
+     WHERE c.id = seleccionarconsultaafip.id
+$$;
+
 CREATE FUNCTION consultaafipprocesada(id int)
 RETURNS void
 LANGUAGE sql AS $$
@@ -494,6 +505,135 @@ RETURNS void
 LANGUAGE sql AS $$
     INSERT INTO errorservicio (descripcion, detalle, fecha, consultaid, historialdespachoid, historialitemid)
     VALUES (descripcion, detalle, coalesce(fecha, now()), consultaid, historialdespachoid, historialitemid)
+$$;
+
+-- Procesar: the declarations and items read from the replies go into the operations ------------
+
+CREATE FUNCTION seleccionarhistorialdespachospendientes()
+RETURNS SETOF historialdespachos
+LANGUAGE sql AS $$
+    SELECT * FROM historialdespachos WHERE NOT procesado ORDER BY id
+$$;
+
+CREATE FUNCTION actualizarestadohistorialdespacho(id int)
+RETURNS void
+LANGUAGE sql AS $$
+    UPDATE historialdespachos SET procesado = true WHERE historialdespachos.id = actualizarestadohistorialdespacho.id
+$$;
+
+-- The despacho of that number for that user takes the values the declaration brings (those it
+-- lacks stay as they were), or is made from them. Gives the despacho's id. The desktop database
+-- keeps no companies, so empresaid is not stored.
+CREATE FUNCTION insertaractualizardespacho(
+    nrodespacho varchar, usuarioid int DEFAULT 0, empresaid int DEFAULT 0,
+    cuit_despachante varchar DEFAULT NULL, cuit_impoexpo varchar DEFAULT NULL, via varchar DEFAULT NULL,
+    fecha_oficializacion timestamp DEFAULT NULL, canal varchar DEFAULT NULL, estado varchar DEFAULT NULL,
+    vendedor varchar DEFAULT NULL, descripcioncondicionventa varchar DEFAULT NULL,
+    condicionventa varchar DEFAULT NULL, fob real DEFAULT NULL, fob_moneda varchar DEFAULT NULL,
+    flete real DEFAULT NULL, flete_moneda varchar DEFAULT NULL, seguro real DEFAULT NULL,
+    seguro_moneda varchar DEFAULT NULL, agente_transporte varchar DEFAULT NULL,
+    numero_transporte varchar DEFAULT NULL, documento_transporte varchar DEFAULT NULL,
+    total_bultos real DEFAULT NULL, peso_bruto real DEFAULT NULL, peso_guia real DEFAULT NULL,
+    descripciondespachante varchar DEFAULT NULL, descripcionimpoexpo varchar DEFAULT NULL,
+    destinacion varchar DEFAULT NULL, fechaarribo timestamp DEFAULT NULL, manifiesto varchar DEFAULT NULL,
+    mediotransporte varchar DEFAULT NULL, motivodeanulacion varchar DEFAULT NULL, tipo int DEFAULT 0,
+    vencimientotemporal timestamp DEFAULT NULL)
+RETURNS TABLE ("ID" int)
+LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+DECLARE
+    despacho_id int;
+BEGIN
+    UPDATE despacho d
+       SET cuit_despachante = coalesce(cuit_despachante, d.cuit_despachante),
+           cuit_impoexpo = coalesce(cuit_impoexpo, d.cuit_impoexpo), via = coalesce(via, d.via),
+           fecha_oficializacion = coalesce(fecha_oficializacion, d.fecha_oficializacion),
+           canal = coalesce(canal, d.canal), estado = coalesce(estado, d.estado),
+           vendedor = coalesce(vendedor, d.vendedor), condicionventa = coalesce(condicionventa, d.condicionventa),
+           descripcioncondicionventa = coalesce(descripcioncondicionventa, d.descripcioncondicionventa),
+           fob = coalesce(fob, d.fob), fob_moneda = coalesce(fob_moneda, d.fob_moneda),
+           flete = coalesce(flete, d.flete), flete_moneda = coalesce(flete_moneda, d.flete_moneda),
+           seguro = coalesce(seguro, d.seguro), seguro_moneda = coalesce(seguro_moneda, d.seguro_moneda),
+           agente_transporte = coalesce(agente_transporte, d.agente_transporte),
+           numero_transporte = coalesce(numero_transporte, d.numero_transporte),
+           documento_transporte = coalesce(documento_transporte, d.documento_transporte),
+           total_bultos = coalesce(total_bultos, d.total_bultos), peso_bruto = coalesce(peso_bruto, d.peso_bruto),
+           peso_guia = coalesce(peso_guia, d.peso_guia), destinacion = coalesce(destinacion, d.destinacion),
+           fechaarribo = coalesce(fechaarribo, d.fechaarribo), manifiesto = coalesce(manifiesto, d.manifiesto),
+           mediotransporte = coalesce(mediotransporte, d.mediotransporte),
+           motivodeanulacion = coalesce(motivodeanulacion, d.motivodeanulacion), tipo = coalesce(tipo, d.tipo),
+           vencimientotemporal = coalesce(vencimientotemporal, d.vencimientotemporal)
+     WHERE d.nrodespacho = nrodespacho AND d.usuarioid IS NOT DISTINCT FROM usuarioid
+    RETURNING d.id INTO despacho_id;
+    IF despacho_id IS NULL THEN
+        INSERT INTO despacho (nrodespacho, usuarioid, cuit_despachante, cuit_impoexpo, via, fecha_oficializacion,
+                              canal, estado, vendedor, condicionventa, descripcioncondicionventa, fob, fob_moneda,
+                              flete, flete_moneda, seguro, seguro_moneda, agente_transporte, numero_transporte,
+                              documento_transporte, total_bultos, peso_bruto, peso_guia, destinacion, fechaarribo,
+                              manifiesto, mediotransporte, motivodeanulacion, tipo, vencimientotemporal)
+        VALUES (nrodespacho, usuarioid, cuit_despachante, cuit_impoexpo, via, fecha_oficializacion, canal, estado,
+                vendedor, condicionventa, descripcioncondicionventa, fob, fob_moneda, flete, flete_moneda, seguro,
+                seguro_moneda, agente_transporte, numero_transporte, documento_transporte, total_bultos, peso_bruto,
+                peso_guia, destinacion, fechaarribo, manifiesto, mediotransporte, motivodeanulacion,
+                coalesce(tipo, 0), vencimientotemporal)
+        RETURNING despacho.id INTO despacho_id;
+    END IF;
+    RETURN QUERY SELECT despacho_id;
+END
+$$;
+
+-- The states a despacho went through, oldest first.
+CREATE FUNCTION seleccionarcambiosestadodespacho(id int)
+RETURNS TABLE ("ESTADO" varchar, "FECHA" timestamp)
+LANGUAGE sql AS $$
+    SELECT e.estado, e.fecha FROM estadodespacho e WHERE e.despachoid = seleccionarcambiosestadodespacho.id ORDER BY e.fecha
+$$;
+
+CREATE FUNCTION seleccionarhistorialdespachoitemspendientes()
+RETURNS SETOF historialdespachositems
+LANGUAGE sql AS $$
+    SELECT * FROM historialdespachositems WHERE NOT procesado ORDER BY id
+$$;
+
+CREATE FUNCTION actualizarestadohistorialdespachoitem(id int)
+RETURNS void
+LANGUAGE sql AS $$
+    UPDATE historialdespachositems SET procesado = true WHERE historialdespachositems.id = actualizarestadohistorialdespachoitem.id
+$$;
+
+-- The item of that despacho, item and subitem for that user takes the item's values, or is made
+-- from them, tied to the despacho of that number. Gives the item's id.
+CREATE FUNCTION insertaractualizardespachoitem(
+    nrodespacho varchar DEFAULT NULL, nroitem varchar DEFAULT NULL, nrosubitem varchar DEFAULT NULL,
+    fechaoficializacion timestamp DEFAULT NULL, fechavencimiento timestamp DEFAULT NULL,
+    unidadmedida varchar DEFAULT NULL, ncm varchar DEFAULT NULL, estado varchar DEFAULT NULL,
+    disponible real DEFAULT NULL, declarado real DEFAULT NULL, codproducto varchar DEFAULT NULL,
+    usuarioid int DEFAULT 0, empresaid int DEFAULT 0)
+RETURNS TABLE ("ID" int)
+LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+DECLARE
+    item_id int;
+BEGIN
+    UPDATE despachoitems i
+       SET fechaoficializacion = fechaoficializacion, fechavencimiento = fechavencimiento,
+           unidadmedida = unidadmedida, ncm = ncm, estado = estado, disponible = disponible,
+           declarado = declarado, codproducto = codproducto, fechaactualizacion = now()
+     WHERE i.nrodespacho IS NOT DISTINCT FROM nrodespacho AND i.nroitem IS NOT DISTINCT FROM nroitem
+       AND i.nrosubitem IS NOT DISTINCT FROM nrosubitem AND i.usuarioid IS NOT DISTINCT FROM usuarioid
+    RETURNING i.id INTO item_id;
+    IF item_id IS NULL THEN
+        INSERT INTO despachoitems (nrodespacho, nroitem, nrosubitem, fechaoficializacion, fechavencimiento,
+                                   unidadmedida, ncm, estado, disponible, declarado, codproducto, usuarioid,
+                                   despacho_id, fechaactualizacion)
+        VALUES (nrodespacho, nroitem, nrosubitem, fechaoficializacion, fechavencimiento, unidadmedida, ncm, estado,
+                disponible, declarado, codproducto, usuarioid,
+                (SELECT d.id FROM despacho d WHERE d.nrodespacho = nrodespacho AND d.usuarioid IS NOT DISTINCT FROM usuarioid LIMIT 1),
+                now())
+        RETURNING despachoitems.id INTO item_id;
+    END IF;
+    RETURN QUERY SELECT item_id;
+END
 $$;
 
 -- Mantenimiento ----------------------------------------------------------------------------------

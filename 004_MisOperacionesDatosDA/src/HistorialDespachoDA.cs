@@ -202,6 +202,61 @@ namespace Mis.Operaciones.Datos.DA
         }
 
         /// <summary>
+        /// The declarations read from the replies and not yet moved into the operations, oldest
+        /// first.
+        /// </summary>
+        public System.Collections.Generic.List<HistorialDespachos> SeleccionarPendientes()
+        {
+            clsSQL clsDB = ConnectionFactory.getInstancia.getConnection();
+            clsDB.InicializarParametros();
+            clsDB.LlamarStoredProcedure("SeleccionarHistorialDespachosPendientes");
+
+            var lista = new System.Collections.Generic.List<HistorialDespachos>();
+            foreach (DataRow Fila in clsDB.DataSet.Tables[0].Rows)
+            {
+                lista.Add(new HistorialDespachos
+                {
+                    ID = (int)Fila["ID"],
+                    ConsultaID = (int)Fila["ConsultaID"],
+                    Procesado = (bool)Fila["Procesado"],
+                    CUIT_DESPACHANTE = Fila["CUIT_DESPACHANTE"] as string,
+                    CUIT_IMPOEXPO = Fila["CUIT_IMPOEXPO"] as string,
+                    DescripcionDespachante = Fila["DescripcionDespachante"] as string,
+                    DescripcionImpoExpo = Fila["DescripcionImpoExpo"] as string,
+                    VIA = Fila["VIA"] as string,
+                    FECHA_OFICIALIZACION = Fila["FECHA_OFICIALIZACION"] as DateTime?,
+                    FechaEstado = Fila["FechaEstado"] as DateTime?,
+                    NroDespacho = Fila["NroDespacho"] as string,
+                    Estado = Fila["Estado"] as string,
+                    CANAL = Fila["CANAL"] as string,
+                    VENDEDOR = Fila["VENDEDOR"] as string,
+                    CondicionVenta = Fila["CondicionVenta"] as string,
+                    DescripcionCondicionVenta = Fila["DescripcionCondicionVenta"] as string,
+                    FOB = Fila["FOB"] as float?,
+                    FOB_MONEDA = Fila["FOB_MONEDA"] as string,
+                    FLETE = Fila["FLETE"] as float?,
+                    FLETE_MONEDA = Fila["FLETE_MONEDA"] as string,
+                    SEGURO = Fila["SEGURO"] as float?,
+                    SEGURO_MONEDA = Fila["SEGURO_MONEDA"] as string,
+                    AGENTE_TRANSPORTE = Fila["AGENTE_TRANSPORTE"] as string,
+                    NUMERO_TRANSPORTE = Fila["NUMERO_TRANSPORTE"] as string,
+                    DOCUMENTO_TRANSPORTE = Fila["DOCUMENTO_TRANSPORTE"] as string,
+                    TOTAL_BULTOS = Fila["TOTAL_BULTOS"] as float?,
+                    PESO_BRUTO = Fila["PESO_BRUTO"] as float?,
+                    PESO_GUIA = Fila["PESO_GUIA"] as float?,
+                    Destinacion = Fila["Destinacion"] as string,
+                    FechaArribo = Fila["FechaArribo"] as DateTime?,
+                    Manifiesto = Fila["Manifiesto"] as string,
+                    MedioTransporte = Fila["MedioTransporte"] as string,
+                    MotivoDeAnulacion = Fila["MotivoDeAnulacion"] as string,
+                    Tipo = (int)Fila["Tipo"],
+                    VencimientoTemporal = Fila["VencimientoTemporal"] as DateTime?
+                });
+            }
+            return lista;
+        }
+
+        /// <summary>
         /// Changes the state of a single history record, chosen by its ID.
         /// </summary>
         public void ActualizarEstadoHistorialDespacho(int ID)

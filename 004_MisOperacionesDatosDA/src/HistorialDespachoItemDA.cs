@@ -67,6 +67,40 @@ namespace Mis.Operaciones.Datos.DA
         }
         
         /// <summary>
+        /// The DJAI items read from the replies and not yet moved into the operations' items,
+        /// oldest first.
+        /// </summary>
+        public System.Collections.Generic.List<HistorialDespachosItems> SeleccionarPendientes()
+        {
+            clsSQL clsDB = ConnectionFactory.getInstancia.getConnection();
+            clsDB.InicializarParametros();
+            clsDB.LlamarStoredProcedure("SeleccionarHistorialDespachoItemsPendientes");
+
+            var lista = new System.Collections.Generic.List<HistorialDespachosItems>();
+            foreach (DataRow Fila in clsDB.DataSet.Tables[0].Rows)
+            {
+                lista.Add(new HistorialDespachosItems
+                {
+                    ID = (int)Fila["ID"],
+                    ConsultaID = (int)Fila["ConsultaID"],
+                    Procesado = (bool)Fila["Procesado"],
+                    NroDespacho = Fila["NroDespacho"] as string,
+                    NroItem = Fila["NroItem"] as string,
+                    NroSubitem = Fila["NroSubItem"] as string,
+                    FechaOficializacion = (DateTime)Fila["FechaOficializacion"],
+                    FechaVencimiento = (DateTime)Fila["FechaVencimiento"],
+                    UnidadMedida = Fila["UnidadMedida"] as string,
+                    NCM = Fila["NCM"] as string,
+                    Estado = Fila["Estado"] as string,
+                    Disponible = Convert.IsDBNull(Fila["Disponible"]) ? 0 : Convert.ToSingle(Fila["Disponible"]),
+                    Declarado = Convert.IsDBNull(Fila["Declarado"]) ? 0 : Convert.ToSingle(Fila["Declarado"]),
+                    CodProducto = Fila["CodProducto"] as string
+                });
+            }
+            return lista;
+        }
+
+        /// <summary>
         /// Changes the state of a single item, chosen by its ID.
         /// </summary>
         public void ActualizarEstado(int ID)
