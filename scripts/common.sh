@@ -1,11 +1,12 @@
 # Shared by scripts/test.sh and scripts/start.sh: installs what the build, the tests and the
 # program need and is missing here (Debian's packages), and starts and stops PostgreSQL and the
-# SQL Server stand-in (stubs/sqlserver).
+# SQL Server stand-in (stubs/sqlserver), and the customs portal's stand-in (stubs/afip).
 cd "$(dirname "${BASH_SOURCE[0]}")/.."
 SUDO=$([ "$(id -u)" -eq 0 ] || echo sudo)
 RUN=${MISOP_RUN:-/tmp/misoperaciones}
 PG_PUERTO=${MISOP_PG_PUERTO:-55432}
 STANDIN=stubs/sqlserver/bin/Debug/net10.0/SqlServerStandIn.dll
+PORTAL=stubs/afip/bin/Debug/net10.0/AfipStandIn.dll
 # The program is written for its users' culture, which reads dates day first (dd/MM/yyyy).
 IDIOMA=es_AR.UTF-8
 
@@ -63,12 +64,24 @@ iniciar_standin() {
     dotnet "$STANDIN" --puerto "$1" --postgres "Host=127.0.0.1;Port=$PG_PUERTO;Username=postgres;Database=$2" \
         >"$RUN/standin-$1.log" 2>&1 &
     echo $! >"$RUN/standin-$1.pid"
+    esperar "$1" "SQL Server" "$RUN/standin-$1.log"
+}
+
+# esperar PUERTO NOMBRE LOG: waits until the stand-in of NOMBRE listens on 127.0.0.1:PUERTO.
+esperar() {
     for _ in $(seq 50); do
         (echo >"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0
         sleep 0.2
     done
-    echo "El stand-in de SQL Server no arrancó; ver $RUN/standin-$1.log" >&2
+    echo "El stand-in de $2 no arrancó; ver $3" >&2
     return 1
+}
+
+# iniciar_portal PUERTO: the customs portal's stand-in on localhost:PUERTO (appSettings HostDummy).
+iniciar_portal() {
+    dotnet "$PORTAL" --puerto "$1" >"$RUN/portal-$1.log" 2>&1 &
+    echo $! >"$RUN/standin-$1.pid"
+    esperar "$1" "AFIP" "$RUN/portal-$1.log"
 }
 
 # Starts Xvfb on display :99 when there is no display; XVFB_PID is then set.
@@ -85,9 +98,11 @@ detener_standin() {
     rm -f "$RUN/standin-$1.pid"
 }
 
-# Stops what this script started: the stand-in on port $1, Xvfb, and PostgreSQL if it started it.
+# Stops what this script started: the stand-ins on ports $1 and $2, Xvfb, and PostgreSQL if it
+# started it.
 detener_todo() {
     detener_standin "$1"
+    detener_standin "$2"
     [ -n "$XVFB_PID" ] && kill "$XVFB_PID" 2>/dev/null
     [ "$PG_INICIADO" = 1 ] && detener_postgres
     return 0

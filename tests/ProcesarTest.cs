@@ -26,7 +26,7 @@ namespace MisOperaciones.Tests
                 + "<FobImporte>2.500,75</FobImporte><Canal>VERDE</Canal><Destinacion>IC04</Destinacion></Declaracion></Declaraciones>");
         }
 
-        private static void Procesar(frmmain principal)
+        internal static void Procesar(frmmain principal)
         {
             Assert.Equal(new[] { "Alpha Operaciones " }, Formularios.Respondiendo(() => VentanaPrincipalTest.Pulsar(principal, "bbiProcesar", "rpgProcesos")));
             Assert.Empty(Application.OpenForms.OfType<frmWait>());

@@ -423,6 +423,17 @@ $$;
 
 -- Respuestas de la aduana -----------------------------------------------------------------------
 
+-- A reply downloaded from the portal (Sincronizar), pending until Procesar; returns its id.
+CREATE FUNCTION insertarconsultaafip(usuarioid int, empresaid int, xml text, tipo int,
+    fechadesde timestamp DEFAULT NULL, fechahasta timestamp DEFAULT NULL,
+    cuitdespachante varchar DEFAULT NULL, cuitimpoexpo varchar DEFAULT NULL)
+RETURNS TABLE ("ID" int)
+LANGUAGE sql AS $$
+    INSERT INTO consultaafip (usuarioid, empresaid, xml, tipoconsultaafip_id, fechadesde, fechahasta, cuitdespachante, cuitimpoexpo)
+    VALUES (usuarioid, empresaid, xml, tipo, fechadesde, fechahasta, cuitdespachante, cuitimpoexpo)
+    RETURNING id
+$$;
+
 CREATE FUNCTION seleccionarconsultasafippendientes(tipo int DEFAULT NULL)
 RETURNS TABLE ("ID" int, "UsuarioID" int, "XML" text, "TipoConsultaAFIP_ID" int, "Fecha" timestamp,
                "FechaDesde" timestamp, "FechaHasta" timestamp, "CuitDespachante" varchar,

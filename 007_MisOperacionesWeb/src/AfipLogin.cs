@@ -76,7 +76,7 @@ namespace Mis.Operaciones.Web
             {
                 MyLog.getLog().Debug("AfipGarantias.LoadDefault() INI ");
                 //  POST request para ver el formulario de login
-                HttpWebRequest _nwreq = WebRequest.Create("https://auth.afip.gob.ar/contribuyente_/login.xhtml") as HttpWebRequest;
+                HttpWebRequest _nwreq = WebRequest.Create(Configuracion.getUrl("https://auth.afip.gob.ar/contribuyente_/login.xhtml")) as HttpWebRequest;
                 MyLog.getLog().Debug("urlToLogin:" + _urlLogin);
                 _nwreq.Method = "POST";
                 _nwreq.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; SV1; .NET CLR 2.0.50727; .NET CLR 3.0.4506.2152; .NET CLR 3.5.30729)";
@@ -132,7 +132,7 @@ namespace Mis.Operaciones.Web
                 string _stuff = string.Format("F1=F1&F1%3Ausername={0}&F1%3AbtnSiguiente=SIGUIENTE&javax.faces.ViewState={1}",
                 _usuario, viewState);
 
-                HttpWebRequest _nwreq = WebRequest.Create("https://auth.afip.gob.ar/contribuyente_/login.xhtml") as HttpWebRequest;
+                HttpWebRequest _nwreq = WebRequest.Create(Configuracion.getUrl("https://auth.afip.gob.ar/contribuyente_/login.xhtml")) as HttpWebRequest;
                 _nwreq.Method = "POST";
                 _nwreq.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; SV1; .NET CLR 2.0.50727; .NET CLR 3.0.4506.2152; .NET CLR 3.5.30729)";
                 // ContentLength counts characters. It equals the bytes StreamWriter writes (UTF-8)
@@ -188,7 +188,7 @@ namespace Mis.Operaciones.Web
                 // Arma el request con los datos
                 string _stuff = string.Format("F1=F1&F1%3Acaptcha=&F1%3Ausername={0}&F1%3Apassword={1}&F1%3AbtnIngresar=INGRESAR&javax.faces.ViewState={2}",
                 _usuario, HttpUtility.UrlEncode(_password), HttpUtility.UrlEncode(viewState));
-                HttpWebRequest _nwreq = WebRequest.Create("https://auth.afip.gob.ar/contribuyente_/loginClave.xhtml") as HttpWebRequest;
+                HttpWebRequest _nwreq = WebRequest.Create(Configuracion.getUrl("https://auth.afip.gob.ar/contribuyente_/loginClave.xhtml")) as HttpWebRequest;
 
                 _nwreq.Accept = "text/html, application/xhtml+xml, image/jxr, */*";
                 _nwreq.UserAgent = UserAgent;
@@ -282,7 +282,7 @@ namespace Mis.Operaciones.Web
             string data = string.Format("{0}={1}",
                 HttpUtility.UrlEncode(portalCf.input.Name), HttpUtility.UrlEncode(portalCf.input.Value));
 
-            HttpWebRequest webRequestCreated = WebRequest.Create(portalCf.form.Action) as HttpWebRequest;
+            HttpWebRequest webRequestCreated = WebRequest.Create(Configuracion.getUrl(portalCf.form.Action)) as HttpWebRequest;
             // Redirects are turned off so that the Location header of the portal's reply can be
             // read and handed back, rather than followed.
             webRequestCreated.AllowAutoRedirect = false;
@@ -359,7 +359,7 @@ namespace Mis.Operaciones.Web
                 MyLog.getLog().Debug("AfipGarantias.getUsuarioExterno() INI");
                 //realiza la consulta segÚn los parametros enviados por el cliente
                 MyLog.getLog().Debug("get: " + url);
-                HttpWebRequest _reqrp = WebRequest.Create(url) as HttpWebRequest;
+                HttpWebRequest _reqrp = WebRequest.Create(Configuracion.getUrl(url)) as HttpWebRequest;
                 _reqrp.Method = "GET";
                 _reqrp.UserAgent = UserAgent;
                 _reqrp.ContentType = "application/x-www-form-urlencoded";
@@ -396,7 +396,7 @@ namespace Mis.Operaciones.Web
                 MyLog.getLog().Debug("AfipGarantias.getPortalUrl() INI");
                 //realiza la consulta segÚn los parametros enviados por el cliente
                 MyLog.getLog().Debug("get: " + url);
-                HttpWebRequest _reqrp = WebRequest.Create(url) as HttpWebRequest;
+                HttpWebRequest _reqrp = WebRequest.Create(Configuracion.getUrl(url)) as HttpWebRequest;
                 _reqrp.Method = "GET";
                 _reqrp.UserAgent = UserAgent;
                 _reqrp.ContentType = "application/x-www-form-urlencoded";
@@ -430,7 +430,7 @@ namespace Mis.Operaciones.Web
                 //realiza la consulta segÚn los parametros enviados por el cliente
                 string url = "https://portalcf.cloud.afip.gob.ar/portal/api/servicios/" + this._usuario + "/servicio/misoperadu";
                 MyLog.getLog().Debug("get: " + url);
-                HttpWebRequest _reqrp = WebRequest.Create(url) as HttpWebRequest;
+                HttpWebRequest _reqrp = WebRequest.Create(Configuracion.getUrl(url)) as HttpWebRequest;
                 _reqrp.Method = "GET";
                 _reqrp.UserAgent = UserAgent;
                 _reqrp.ContentType = "application/x-www-form-urlencoded";
@@ -467,7 +467,7 @@ namespace Mis.Operaciones.Web
                 //realiza la consulta segÚn los parametros enviados por el cliente
                 string url = "https://portalcf.cloud.afip.gob.ar/portal/api/servicios/" + this._usuario + "/servicio/misoperadu/autorizacion";
                 MyLog.getLog().Debug("get: " + url);
-                HttpWebRequest _reqrp = WebRequest.Create(url) as HttpWebRequest;
+                HttpWebRequest _reqrp = WebRequest.Create(Configuracion.getUrl(url)) as HttpWebRequest;
                 _reqrp.Method = "GET";
                 _reqrp.UserAgent = UserAgent;
                 _reqrp.ContentType = "application/x-www-form-urlencoded";
@@ -510,7 +510,7 @@ namespace Mis.Operaciones.Web
                 // "a=a&javax.faces.ViewState=...&b=b&serviceName=misoperadu&userId=20".
                 _stuff = string.Format(_stuff, hidden1, hidden1, HttpUtility.UrlEncode(viewState), HttpUtility.UrlEncode(hidden2), HttpUtility.UrlEncode(hidden2), usuario);
                 HttpWebRequest _nwreq = WebRequest.Create(
-                    "https://auth.afip.gob.ar/contribuyente_/menu.xhtml")
+                    Configuracion.getUrl("https://auth.afip.gob.ar/contribuyente_/menu.xhtml"))
                     as HttpWebRequest;
                 MyLog.getLog().Debug("requestUriString:" + this._urlSelectSystem);
                 MyLog.getLog().Debug("PostData:" + _stuff);
@@ -565,7 +565,7 @@ namespace Mis.Operaciones.Web
                 HttpUtility.UrlEncode(this._selectSystem.hiddenSign.Value),//= TOKEN
                 HttpUtility.UrlEncode(this._selectSystem.hiddenToken.Value));//= SIGN
 
-            HttpWebRequest _reqrp = WebRequest.Create(this._selectSystem.myform.Action) as HttpWebRequest;
+            HttpWebRequest _reqrp = WebRequest.Create(Configuracion.getUrl(this._selectSystem.myform.Action)) as HttpWebRequest;
             MyLog.getLog().Debug("Request: " + this._selectSystem.myform.Action);
             MyLog.getLog().Debug("Post: token y sign, longitud " + login.Length);
             _reqrp.Method = "POST";
@@ -690,7 +690,7 @@ namespace Mis.Operaciones.Web
                 MyLog.getLog().Debug("AfipGarantias.getUsuarioExterno() INI");
                 string url = "https://servicios1.afip.gov.ar/DIA/CONS/Gen.Webapp/formularios/mgenEntradaUsuarioExterno.aspx";
                 MyLog.getLog().Debug("get: " + url);
-                HttpWebRequest _reqrp = WebRequest.Create(url) as HttpWebRequest;
+                HttpWebRequest _reqrp = WebRequest.Create(Configuracion.getUrl(url)) as HttpWebRequest;
                 _reqrp.Method = "GET";
                 _reqrp.UserAgent = UserAgent;
                 _reqrp.ContentType = "application/x-www-form-urlencoded";
@@ -744,7 +744,7 @@ namespace Mis.Operaciones.Web
 
                 string url = "https://servicios1.afip.gov.ar/DIA/CONS/Gen.WebApp.Reportes/formularios/visor.aspx?" + stuff;
                 MyLog.getLog().Debug("Get: " + url);
-                HttpWebRequest _reqrp = WebRequest.Create(url) as HttpWebRequest;
+                HttpWebRequest _reqrp = WebRequest.Create(Configuracion.getUrl(url)) as HttpWebRequest;
                 _reqrp.Method = "GET";
                 _reqrp.UserAgent = UserAgent;
                 _reqrp.Referer = "";
@@ -792,7 +792,7 @@ namespace Mis.Operaciones.Web
             {
                 
                 MyLog.getLog().Debug("AfipGarantias.DownloadImage() INI");
-                HttpWebRequest _httprq = (HttpWebRequest)System.Net.WebRequest.Create(url);
+                HttpWebRequest _httprq = (HttpWebRequest)System.Net.WebRequest.Create(Configuracion.getUrl(url));
                 _httprq.AllowWriteStreamBuffering = true;
                 _httprq.UserAgent = UserAgent;
                 _httprq.Referer = "https://servicios1.afip.gov.ar/DIA/CONS/Gen.WebApp.Reportes/formularios/visor.aspx?idReporte=rmoaGarantias&reportPath=http://servicios1.afip.gov.ar/dia/cons/moa.webapp.gen/&xml_cuitImEx=&xml_cuitDsp=" + cuitdespa + "&xml_fdesde=" + fechadesde + "&xml_fhasta=" + fechahasta + "&xml_estado=&xml_tipo=&xml_motivo=&xml_garantia=&xml_perfil=DESP";
@@ -836,7 +836,7 @@ namespace Mis.Operaciones.Web
                 // Neither value is URL encoded before posting.
                 _stuff = string.Format(_stuff, captcha.hiddenviewstate.Name, captcha.hiddenviewstate.Value, "CaptchaControl1", captchavalue);
                 string requestUriString = captcha.myForm.Action;
-                HttpWebRequest _nwreq = WebRequest.Create(requestUriString) as HttpWebRequest;
+                HttpWebRequest _nwreq = WebRequest.Create(Configuracion.getUrl(requestUriString)) as HttpWebRequest;
                 
                 MyLog.getLog().Debug("Request: " + requestUriString);
                 MyLog.getLog().Debug("Post: " + _stuff);
@@ -889,7 +889,7 @@ namespace Mis.Operaciones.Web
                
 
                 MyLog.getLog().Debug("GET: " + url);
-                HttpWebRequest _reqrp = WebRequest.Create(url) as HttpWebRequest;
+                HttpWebRequest _reqrp = WebRequest.Create(Configuracion.getUrl(url)) as HttpWebRequest;
                 _reqrp.Method = "GET";
                 _reqrp.UserAgent = UserAgent;
                 // Unlike the request URL, the Referer sends reportPath and the dates URL-encoded.

@@ -65,7 +65,7 @@ namespace Mis.Operaciones.Web
             // which would corrupt the form body.
             string parameters = string.Format("token={0}&sign={1}", System.Web.HttpUtility.UrlEncode(selectSystem.hiddenToken.Value), System.Web.HttpUtility.UrlEncode(selectSystem.hiddenSign.Value));
 
-            System.Net.HttpWebRequest objRequestDoSystem = System.Net.WebRequest.Create(selectSystem.myform.Action) as System.Net.HttpWebRequest;
+            System.Net.HttpWebRequest objRequestDoSystem = System.Net.WebRequest.Create(Configuracion.getUrl(selectSystem.myform.Action)) as System.Net.HttpWebRequest;
 
             objRequestDoSystem.Method = "POST";
             objRequestDoSystem.ProtocolVersion = HttpVersion.Version11;
@@ -122,7 +122,7 @@ namespace Mis.Operaciones.Web
 
             string parameters = string.Format("token={0}&sign={1}", System.Web.HttpUtility.UrlEncode(selectSystem.hiddenToken.Value), System.Web.HttpUtility.UrlEncode(selectSystem.hiddenSign.Value));
 
-            System.Net.HttpWebRequest objRequestDoSystem = System.Net.WebRequest.Create(selectSystem.myform.Action) as System.Net.HttpWebRequest;
+            System.Net.HttpWebRequest objRequestDoSystem = System.Net.WebRequest.Create(Configuracion.getUrl(selectSystem.myform.Action)) as System.Net.HttpWebRequest;
             Alpha.Util.Log.MyLog.getLog().Debug("Request: " + selectSystem.myform.Action);
             // Token and sign are kept out of the log on purpose. Keep them masked if this line
             // changes.
@@ -264,7 +264,7 @@ namespace Mis.Operaciones.Web
                 Alpha.Util.Log.MyLog.getLog().Debug("AfipSystemLogin.LoadPageUsuarioExterno() INI");
                 string url = "https://servicios1.afip.gov.ar/DIA/CONS/Gen.Webapp/formularios/mgenEntradaUsuarioExterno.aspx";
                 Alpha.Util.Log.MyLog.getLog().Debug("get: " + url);
-                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
+                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(Configuracion.getUrl(url)) as System.Net.HttpWebRequest;
 
                 objRequest.Method = "GET";
                 objRequest.UserAgent = this.UserAgent;
@@ -332,7 +332,7 @@ namespace Mis.Operaciones.Web
                               , m_cuitdespachante
                               );
 
-            System.Net.HttpWebRequest objRequestPostEntradaUsuarioExt = System.Net.WebRequest.Create("https://servicios1.afip.gov.ar/DIA/CONS/Gen.Webapp/formularios/mgenEntradaUsuarioExterno.aspx") as System.Net.HttpWebRequest;
+            System.Net.HttpWebRequest objRequestPostEntradaUsuarioExt = System.Net.WebRequest.Create(Configuracion.getUrl("https://servicios1.afip.gov.ar/DIA/CONS/Gen.Webapp/formularios/mgenEntradaUsuarioExterno.aspx")) as System.Net.HttpWebRequest;
             
             Alpha.Util.Log.MyLog.getLog().Debug("Post: " + parameters);
 
@@ -400,7 +400,7 @@ namespace Mis.Operaciones.Web
                               , m_cuitdespachante
                               );
 
-            System.Net.HttpWebRequest objRequestPostEntradaUsuarioExt = System.Net.WebRequest.Create("https://servicios1.afip.gov.ar/DIA/CONS/Gen.Webapp/formularios/mgenEntradaUsuarioExterno.aspx") as System.Net.HttpWebRequest;
+            System.Net.HttpWebRequest objRequestPostEntradaUsuarioExt = System.Net.WebRequest.Create(Configuracion.getUrl("https://servicios1.afip.gov.ar/DIA/CONS/Gen.Webapp/formularios/mgenEntradaUsuarioExterno.aspx")) as System.Net.HttpWebRequest;
 
             Alpha.Util.Log.MyLog.getLog().Debug("Post: " + parameters);
 
@@ -462,7 +462,7 @@ namespace Mis.Operaciones.Web
                 string url = "https://servicios1.afip.gov.ar/DIA/CONS/Moa.WebApp.Gen/formularios/mmoaDecDet.aspx";
                 Alpha.Util.Log.MyLog.getLog().Debug("Get: "+url);
 
-                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
+                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(Configuracion.getUrl(url)) as System.Net.HttpWebRequest;
 
                 objRequest.Method = "GET";
                 objRequest.UserAgent = this.UserAgent;
@@ -534,7 +534,7 @@ namespace Mis.Operaciones.Web
                     m_cuitdespachante+"&xml_fdesde="+m_fechaDesde+"&xml_fhasta="+m_fechaHasta+"&xml_estado=&xml_subregimen=&xml_operacion=&xml_declaracion=&xml_perfil=DESP";
                 Alpha.Util.Log.MyLog.getLog().Debug("Get: " + url);
 
-                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
+                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(Configuracion.getUrl(url)) as System.Net.HttpWebRequest;
 
                 objRequest.Method = "GET";
                 objRequest.UserAgent = this.UserAgent;
@@ -597,7 +597,7 @@ namespace Mis.Operaciones.Web
                 string url = @"https://servicios1.afip.gov.ar/DIA/CONS/Gen.WebApp.Reportes/formularios/" + captcha.myimage.src;
                 Alpha.Util.Log.MyLog.getLog().Debug("Get: " + url);
                 Alpha.Util.Log.MyLog.getLog().Debug("AfipGarantias.DownloadImage() INI");
-                HttpWebRequest objectRequest = (HttpWebRequest)System.Net.HttpWebRequest.Create(url);
+                HttpWebRequest objectRequest = (HttpWebRequest)System.Net.HttpWebRequest.Create(Configuracion.getUrl(url));
 
                 //If we want to buffer data written to streams after documents have been sent to the client.
                 objectRequest.AllowWriteStreamBuffering = true;
@@ -666,7 +666,7 @@ namespace Mis.Operaciones.Web
                     HttpUtility.UrlEncode(m_fechaDesde) + "&xml_fhasta=" + HttpUtility.UrlEncode(m_fechaHasta) + 
                     "&xml_estado=&xml_subregimen=&xml_operacion=&xml_declaracion=&xml_perfil=DESP";
 
-                System.Net.HttpWebRequest objRequestPostFormVisor = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
+                System.Net.HttpWebRequest objRequestPostFormVisor = System.Net.WebRequest.Create(Configuracion.getUrl(url)) as System.Net.HttpWebRequest;
                 Alpha.Util.Log.MyLog.getLog().Debug("Request: " + url);
                 Alpha.Util.Log.MyLog.getLog().Debug("Post: " +parameters);
                 objRequestPostFormVisor.Method = "POST";
@@ -733,7 +733,7 @@ namespace Mis.Operaciones.Web
 
                 Alpha.Util.Log.MyLog.getLog().Debug("Get: " + url);
 
-                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
+                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(Configuracion.getUrl(url)) as System.Net.HttpWebRequest;
 
                 objRequest.Method = "GET";
                 objRequest.UserAgent = this.UserAgent;
@@ -794,7 +794,7 @@ namespace Mis.Operaciones.Web
 
                 Alpha.Util.Log.MyLog.getLog().Debug("Get: " + url);
 
-                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
+                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(Configuracion.getUrl(url)) as System.Net.HttpWebRequest;
 
                 objRequest.Method = "GET";
                 objRequest.UserAgent = this.UserAgent;
@@ -853,7 +853,7 @@ namespace Mis.Operaciones.Web
 
                 Alpha.Util.Log.MyLog.getLog().Debug("Get: " + url);
 
-                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
+                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(Configuracion.getUrl(url)) as System.Net.HttpWebRequest;
 
                 objRequest.Method = "GET";
                 objRequest.UserAgent = this.UserAgent;
@@ -910,7 +910,7 @@ namespace Mis.Operaciones.Web
 
                 Alpha.Util.Log.MyLog.getLog().Debug("Get: " + url);
 
-                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
+                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(Configuracion.getUrl(url)) as System.Net.HttpWebRequest;
 
                 objRequest.Method = "GET";
                 objRequest.UserAgent = this.UserAgent;
@@ -970,7 +970,7 @@ namespace Mis.Operaciones.Web
 
                 Alpha.Util.Log.MyLog.getLog().Debug("Get: " + url);
 
-                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
+                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(Configuracion.getUrl(url)) as System.Net.HttpWebRequest;
 
                 objRequest.Method = "GET";
                 objRequest.UserAgent = this.UserAgent;
@@ -1031,7 +1031,7 @@ namespace Mis.Operaciones.Web
 
                 Alpha.Util.Log.MyLog.getLog().Debug("Get: " + url);
 
-                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
+                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(Configuracion.getUrl(url)) as System.Net.HttpWebRequest;
 
                 objRequest.Method = "GET";
                 objRequest.UserAgent = this.UserAgent;
@@ -1094,7 +1094,7 @@ namespace Mis.Operaciones.Web
 
                 Alpha.Util.Log.MyLog.getLog().Debug("Get: " + url);
 
-                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
+                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(Configuracion.getUrl(url)) as System.Net.HttpWebRequest;
 
                 objRequest.Method = "GET";
                 objRequest.UserAgent = this.UserAgent;
@@ -1146,7 +1146,7 @@ namespace Mis.Operaciones.Web
             {
                 Alpha.Util.Log.MyLog.getLog().Debug(" AfipSystemLogin.getHtml() FIN");
                
-                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
+                System.Net.HttpWebRequest objRequest = System.Net.WebRequest.Create(Configuracion.getUrl(url)) as System.Net.HttpWebRequest;
 
                 objRequest.Method = "GET";
                 objRequest.ContentType = "application/x-www-form-urlencoded";

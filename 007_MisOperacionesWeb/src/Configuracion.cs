@@ -41,6 +41,16 @@ namespace Mis.Operaciones.Web
         }
 
         /// <summary>
+        /// The address a request goes to: the portal's own when getDoAfipDummy() is false, else the
+        /// same path and query on http://getHostDummy().
+        /// </summary>
+        public static string getUrl(string url) {
+            if (!_DoAfipDummy)
+                return url;
+            return "http://" + _HostDummy + url.Substring(url.IndexOf('/', url.IndexOf("://") + 3));
+        }
+
+        /// <summary>
         /// The value is stored unchanged, with no range check.
         /// </summary>
         public static void setDelayUpload(int value)
