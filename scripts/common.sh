@@ -1,6 +1,7 @@
 # Shared by scripts/test.sh and scripts/start.sh: installs what the build, the tests and the
 # program need and is missing here (Debian's packages), and starts and stops PostgreSQL and the
-# SQL Server stand-in (stubs/sqlserver), and the customs portal's stand-in (stubs/afip).
+# SQL Server stand-in (stubs/sqlserver), the customs portal's stand-in (stubs/afip) and the update
+# server's (stubs/update).
 cd "$(dirname "${BASH_SOURCE[0]}")/.."
 SUDO=$([ "$(id -u)" -eq 0 ] || echo sudo)
 RUN=${MISOP_RUN:-/tmp/misoperaciones}
@@ -84,6 +85,14 @@ iniciar_portal() {
     esperar "$1" "AFIP" "$RUN/portal-$1.log"
 }
 
+# iniciar_actualizaciones PUERTO CARPETA: the update server's stand-in on localhost:PUERTO
+# (appSettings ServidorActualizaciones), publishing CARPETA/versionapp.xml.
+iniciar_actualizaciones() {
+    python3 stubs/update/servidor.py --puerto "$1" --carpeta "$2" >"$RUN/actualizaciones-$1.log" 2>&1 &
+    echo $! >"$RUN/standin-$1.pid"
+    esperar "$1" "actualizaciones" "$RUN/actualizaciones-$1.log"
+}
+
 # Starts Xvfb on display :99 when there is no display; XVFB_PID is then set.
 iniciar_pantalla() {
     [ -n "$DISPLAY" ] && return 0
@@ -98,11 +107,10 @@ detener_standin() {
     rm -f "$RUN/standin-$1.pid"
 }
 
-# Stops what this script started: the stand-ins on ports $1 and $2, Xvfb, and PostgreSQL if it
+# Stops what this script started: the stand-ins on the ports given, Xvfb, and PostgreSQL if it
 # started it.
 detener_todo() {
-    detener_standin "$1"
-    detener_standin "$2"
+    for puerto in "$@"; do detener_standin "$puerto"; done
     [ -n "$XVFB_PID" ] && kill "$XVFB_PID" 2>/dev/null
     [ "$PG_INICIADO" = 1 ] && detener_postgres
     return 0

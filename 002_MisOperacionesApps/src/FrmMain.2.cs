@@ -768,7 +768,37 @@ namespace Mis.Operaciones.Apps
             if (getPrevInstance())
                 return;
             Application.EnableVisualStyles();
+            // The database first takes the update scripts of the Sqls folder newer than its
+            // version; a cancelled or failed update leaves the program closed.
+            UpdateSql actualizador = new UpdateSql();
+            if (actualizador.getFrmUpdate(actualizador.getVersion(), "Seguimiento"))
+                return;
             Application.Run(new frmmain());
+        }
+
+        /// <summary>
+        /// Reads the manifest the update server publishes and tells whether its version is newer
+        /// than this program's, and where to get it.
+        /// </summary>
+        private void biComprobarActualizacion_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            Mis.Util.LiveUpdate.Update actualizacion = new Mis.Util.LiveUpdate.Update();
+            FileXmlUpdate manifiesto = actualizacion.loadXmlFromUrl() == null ? null : actualizacion.parseXml();
+            Version publicada;
+            if (manifiesto == null || !Version.TryParse(manifiesto.Newversion, out publicada))
+            {
+                MessageBox.Show("No se pudo consultar el servidor de actualizaciones.", "Comprobar actualización", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            Version instalada = Assembly.GetExecutingAssembly().GetName().Version;
+            if (publicada <= instalada)
+            {
+                MessageBox.Show("El sistema está actualizado: versión " + instalada + ".", "Sin actualizaciones", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            if (MessageBox.Show("Hay una nueva versión, " + manifiesto.Title + " (" + publicada + "), en " + manifiesto.Url + ". ¿Abrirla?",
+                "Nueva versión", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
+                Mis.Util.LiveUpdate.Helper.executeIExplore(manifiesto.Url);
         }
 
         /// <summary>

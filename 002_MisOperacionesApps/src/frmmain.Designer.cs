@@ -57,6 +57,7 @@ namespace Mis.Operaciones.Apps
             this.bbiSincronizar = new DevExpress.XtraBars.BarButtonItem();
             this.bbiSalir = new DevExpress.XtraBars.BarButtonItem();
             this.bbiBackup = new DevExpress.XtraBars.BarButtonItem();
+            this.biComprobarActualizacion = new DevExpress.XtraBars.BarButtonItem();
             this.bbiAgregar = new DevExpress.XtraBars.BarButtonItem();
             this.bbiEditar = new DevExpress.XtraBars.BarButtonItem();
             this.bbiEliminar = new DevExpress.XtraBars.BarButtonItem();
@@ -188,6 +189,7 @@ namespace Mis.Operaciones.Apps
             this.rpgAcciones.Name = "rpgAcciones";
             this.rpgAcciones.Text = "Acciones";
             this.rpgAcciones.ItemLinks.Add(this.bbiBackup);
+            this.rpgAcciones.ItemLinks.Add(this.biComprobarActualizacion);
             // 
             // rpEstadosDespachos
             // 
@@ -481,6 +483,12 @@ namespace Mis.Operaciones.Apps
             this.bbiBackup.Caption = "Copia de Seguridad";
             this.bbiBackup.Name = "bbiBackup";
             this.bbiBackup.ItemClick += this.bbiBackup_ItemClick;
+            // 
+            // biComprobarActualizacion
+            // 
+            this.biComprobarActualizacion.Caption = "Comprobar Actualización";
+            this.biComprobarActualizacion.Name = "biComprobarActualizacion";
+            this.biComprobarActualizacion.ItemClick += this.biComprobarActualizacion_ItemClick;
             // 
             // bbiAgregar
             // 

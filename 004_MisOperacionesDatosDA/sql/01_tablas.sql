@@ -230,3 +230,10 @@ CREATE TABLE reportespersonalizados (
     campos        text,
     notas         text
 );
+
+-- The database's version as VersionBD gives it, "N.NN" for update script NNN (UpdateSql.getVersion
+-- drops the dot); each script of the Sqls folder that is applied raises it.
+CREATE TABLE versionbasedatos (
+    version varchar(10) NOT NULL
+);
+INSERT INTO versionbasedatos (version) VALUES ('1.00');

@@ -689,3 +689,19 @@ BEGIN
     RETURN QUERY SELECT directorio::varchar, 0;
 END
 $$;
+
+-- Versión de la base ----------------------------------------------------------------------------
+
+CREATE FUNCTION versionbd()
+RETURNS TABLE ("Version" varchar)
+LANGUAGE sql AS $$
+    SELECT version FROM versionbasedatos
+$$;
+
+-- An applied update script's number, e.g. 106, becomes the version "1.06".
+CREATE FUNCTION actualizarversionbd(version int)
+RETURNS void
+LANGUAGE sql AS $$
+    UPDATE versionbasedatos
+       SET version = (actualizarversionbd.version / 100) || '.' || lpad((actualizarversionbd.version % 100)::text, 2, '0')
+$$;

@@ -48,6 +48,12 @@ namespace Mis.Util.LiveUpdate
 
                         UtilSql.ExecuteNonQuerySeguimiento(frag);
                     }
+                    // The script's number becomes the version VersionBD gives, in the script's own
+                    // transaction, so an applied script is not pending again.
+                    SqlCommand version = new SqlCommand("ActualizarVersionBD", UtilSql.SqlConn, UtilSql.SqlTran);
+                    version.CommandType = System.Data.CommandType.StoredProcedure;
+                    version.Parameters.AddWithValue("Version", Version);
+                    version.ExecuteNonQuery();
                     UtilSql.SqlTran.Commit();
                     UtilSql.SqlConn.Close();
                     UtilSql.SqlTran.Dispose();

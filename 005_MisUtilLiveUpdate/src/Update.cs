@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Xml;
 using System.IO;
+using System.Configuration;
 
 namespace Mis.Util.LiveUpdate
 {
@@ -10,6 +11,8 @@ namespace Mis.Util.LiveUpdate
         private string _bufferXml;
         private Boolean loadXml;
         private string _Folder = "";
+        // The update server: appSettings "ServidorActualizaciones" when the config has it.
+        private string _Servidor = ConfigurationManager.AppSettings["ServidorActualizaciones"] ?? "http://velvanor.example/sistemas/clientes/";
 
         public string Folder
         {
@@ -19,12 +22,12 @@ namespace Mis.Util.LiveUpdate
 
         public String loadXmlFromUrlDebug()
         {
-            return loadXmlFrom("http://velvanor.example/sistemas/clientes/" + _Folder + "/ActualizacionDebug/versionapp.xml");
+            return loadXmlFrom(_Servidor + _Folder + "/ActualizacionDebug/versionapp.xml");
         }
 
         public String loadXmlFromUrl()
         {
-            return loadXmlFrom("http://velvanor.example/sistemas/clientes/" + _Folder + "/Actualizacion/versionapp.xml");
+            return loadXmlFrom(_Servidor + _Folder + "/Actualizacion/versionapp.xml");
         }
 
         private String loadXmlFrom(String url)

@@ -13,6 +13,8 @@
 //   columns form the result set. A void function sends no result set; a function returning a
 //   refcursor sends the rows of that cursor.
 // - a PostgreSQL error becomes a TDS error, so SqlClient throws SqlException.
+// - a transaction the client begins (SqlConnection.BeginTransaction) is a PostgreSQL transaction
+//   in which its later calls run, until it commits or rolls back.
 //
 // Usage: SqlServerStandIn --puerto 14330 --postgres "Host=...;Database=...;Username=..."
 using System;

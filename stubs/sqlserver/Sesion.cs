@@ -19,6 +19,8 @@ namespace SqlServerStandIn
         private readonly string cadenaPostgres;
         private NetworkStream red;
         private NpgsqlConnection postgres;
+        // The client's own transaction, between a begin and a commit or rollback request.
+        private NpgsqlTransaction transaccion;
         private byte numeroPaquete;
 
         private class Parametro
@@ -69,6 +71,7 @@ namespace SqlServerStandIn
                             case 0x10: Responder(Login(datos)); break;
                             case 0x01: Responder(Lote(datos)); break;
                             case 0x03: Responder(Rpc(datos)); break;
+                            case 0x0E: Responder(Transaccion(datos)); break;
                             case 0x06:
                                 var atencion = new Tokens();
                                 atencion.Done(0xFD, Tokens.Atencion, 0, 0);
@@ -188,6 +191,44 @@ namespace SqlServerStandIn
             return t;
         }
 
+        /// <summary>
+        /// Transaction manager requests: begin (5), commit (7) and rollback (8) of the client's
+        /// own transaction (SqlConnection.BeginTransaction), in which batches and procedures run
+        /// until it ends; answered with the ENVCHANGE that gives or drops its descriptor.
+        /// </summary>
+        private Tokens Transaccion(byte[] datos)
+        {
+            var l = new LectorTds(datos, 0);
+            l.SaltarEncabezados();
+            int pedido = l.UShort();
+            var t = new Tokens();
+            byte[] descriptor = BitConverter.GetBytes(1L);
+            if (pedido == 5)
+            {
+                transaccion = postgres.BeginTransaction();
+                t.ConLargo(0xE3, c => { c.Byte(8); c.Byte(8); c.Bytes(descriptor); c.Byte(0); });
+                t.Done(0xFD, 0, 0, 0);
+                return t;
+            }
+            try
+            {
+                if (pedido == 7) transaccion.Commit(); else transaccion.Rollback();
+                t.ConLargo(0xE3, c => { c.Byte((byte)(pedido == 7 ? 9 : 10)); c.Byte(0); c.Byte(8); c.Bytes(descriptor); });
+                t.Done(0xFD, 0, 0, 0);
+            }
+            catch (Exception e)
+            {
+                t.MensajeError(e.Message, "");
+                t.Done(0xFD, Tokens.Error, 0, 0);
+            }
+            finally
+            {
+                transaccion.Dispose();
+                transaccion = null;
+            }
+            return t;
+        }
+
         private Tokens Lote(byte[] datos)
         {
             var l = new LectorTds(datos, 0);
@@ -204,7 +245,7 @@ namespace SqlServerStandIn
             var t = new Tokens();
             try
             {
-                using (var comando = new NpgsqlCommand { Connection = postgres })
+                using (var comando = new NpgsqlCommand { Connection = postgres, Transaction = transaccion })
                 {
                     comando.CommandText = Regex.Replace(texto, @"'(?:[^']|'')*'|@\w+", m =>
                     {
@@ -329,11 +370,14 @@ namespace SqlServerStandIn
             return t;
         }
 
-        /// <summary>Runs function procedimiento in one transaction and reads back what it returned.</summary>
+        /// <summary>
+        /// Runs function procedimiento in the client's transaction, or else in one of its own, and
+        /// reads back what it returned.
+        /// </summary>
         private Tabla Llamar(string procedimiento, List<Parametro> parametros)
         {
-            using (NpgsqlTransaction transaccion = postgres.BeginTransaction())
-            using (var comando = new NpgsqlCommand { Connection = postgres, Transaction = transaccion })
+            using (NpgsqlTransaction propia = transaccion == null ? postgres.BeginTransaction() : null)
+            using (var comando = new NpgsqlCommand { Connection = postgres, Transaction = transaccion ?? propia })
             {
                 var argumentos = new List<string>();
                 foreach (Parametro p in parametros.Where(p => !p.EsSalida && !p.SinValor))
@@ -357,7 +401,7 @@ namespace SqlServerStandIn
                     comando.CommandText = "FETCH ALL FROM " + Identificador(cursor);
                     using (NpgsqlDataReader lector = comando.ExecuteReader()) tabla = LeerTabla(lector);
                 }
-                transaccion.Commit();
+                if (propia != null) propia.Commit();
                 return tabla;
             }
         }
