@@ -99,7 +99,8 @@ namespace MisOperaciones.Tests
         {
             Bd.Escalar("INSERT INTO estado (nombre, actualizable) VALUES ('SIN_ABIERTO', 1)");
             Bd.Escalar("INSERT INTO despacho (nrodespacho, estado, usuarioid, cuit_impoexpo) VALUES ('26001IC04000101A', 'SIN_ABIERTO', 0, '30712345678')");
-            long antes = (long)Bd.Escalar("SELECT count(*) FROM consultaafip");
+            const string Ultima = "SELECT coalesce(max(id), 0) FROM consultaafip";
+            int antes = (int)Bd.Escalar(Ultima);
             using (var formulario = new frmObternerInformacion())
             {
                 formulario.Show();
@@ -123,15 +124,16 @@ namespace MisOperaciones.Tests
                 codigo.Text = "0";
                 Assert.Single(Formularios.Respondiendo(descargar.PerformClick));
                 Assert.False(descargar.Enabled);
-                Assert.Equal(antes, Bd.Escalar("SELECT count(*) FROM consultaafip"));
+                Assert.Equal(antes, Bd.Escalar(Ultima));
 
                 consultar.PerformClick();
                 codigo.Text = LeerCaptcha(imagen.Image);
                 Assert.Single(Formularios.Respondiendo(descargar.PerformClick));
                 Assert.False(formulario.Visible);
             }
-            Assert.Equal("1:20111111112,4:20111111112", Bd.Escalar("SELECT string_agg(tipoconsultaafip_id || ':' || cuitdespachante, ',' ORDER BY id)"
-                + " FROM consultaafip WHERE id > (SELECT max(id) - 2 FROM consultaafip) AND NOT procesado"));
+            // The declarations of the broker, and the DJAI follow-up of the despacho still open.
+            Assert.Equal(1L, Bd.Escalar("SELECT count(*) FROM consultaafip WHERE id > @p0 AND tipoconsultaafip_id = 1 AND cuitdespachante = '20111111112'", antes));
+            Assert.Equal(1L, Bd.Escalar("SELECT count(*) FROM consultaafip WHERE id > @p0 AND tipoconsultaafip_id = 4 AND xml LIKE '%<iddtext>26001IC04000101A</iddtext>%'", antes));
             using (frmmain principal = FrmMainTest.Abrir())
                 ProcesarTest.Procesar(principal);
             Assert.Equal("26001IC04000101A,26001IC04000102B", Bd.Escalar("SELECT string_agg(nrodespacho, ',' ORDER BY nrodespacho) FROM despacho"
