@@ -44,8 +44,6 @@ namespace MisOperaciones.Tests
 
         private static AfipHttpEngine Ingresar(string clave, int codigo)
         {
-            // As Sincronizar does, so that Mono's System.Web keeps the tests' config (see frmObternerInformacion).
-            System.Web.Util.HttpEncoder.Current = System.Web.Util.HttpEncoder.Default;
             Configuracion.setDoAfipDummy(true);
             Configuracion.setHostDummy(ConfigurationManager.AppSettings["HostDummy"]);
             var engine = new AfipHttpEngine();

@@ -22,6 +22,17 @@ namespace Mis.Operaciones.Web
         private static string _HostDummy = "localhost:50750";
 
         /// <summary>
+        /// Under Mono, System.Web reads its encoder from the web configuration the first time the
+        /// portal client encodes a value, and the program's own config (its connection string) is
+        /// gone from then on. Every request reads these settings first, so the encoder is given
+        /// here and none is read.
+        /// </summary>
+        static Configuracion()
+        {
+            System.Web.Util.HttpEncoder.Current = System.Web.Util.HttpEncoder.Default;
+        }
+
+        /// <summary>
         /// Sets the host used when getDoAfipDummy() is true, in "host:port" form like the default.
         /// </summary>
         public static void setHostDummy(string hostDummy) {

@@ -53,10 +53,6 @@ namespace Mis.Operaciones.Apps.Forms
             FormBorderStyle = FormBorderStyle.FixedDialog;
             KeyPreview = true;
             KeyDown += (sender, e) => { if (e.KeyCode == Keys.Escape) Close(); };
-            // Under Mono, System.Web reads its encoder from the web configuration the first time
-            // the portal client encodes a value, and the program's own config (its connection
-            // string) is gone from then on; with the encoder given first, it reads none.
-            System.Web.Util.HttpEncoder.Current = System.Web.Util.HttpEncoder.Default;
             Configuracion.setDoAfipDummy(ConfiguracionBase.getConfigString("DoAfipDummy") == "true");
             if (ConfiguracionBase.getConfigString("HostDummy") != null)
                 Configuracion.setHostDummy(ConfiguracionBase.getConfigString("HostDummy"));
