@@ -73,7 +73,7 @@ namespace MisOperaciones.Tests
         [Fact]
         public void Graficos_CuentanLosDespachosDeCadaEstado()
         {
-            Bd.Escalar("INSERT INTO estado (nombre) VALUES ('GRA_UNO'), ('GRA_DOS')");
+            Bd.Escalar("INSERT INTO estado (nombre) VALUES ('GRA_UNO'), ('GRA_DOS'), ('GRA_DEMORA'), ('GRA_CANCELADO'), ('GRA_OFICIAL')");
             Bd.Despacho("GRA001", "2021-01-01", "GRA_UNO");
             Bd.Despacho("GRA002", "2021-01-02", "GRA_UNO");
             Bd.Despacho("GRA003", "2021-01-03", "GRA_DOS");
@@ -85,6 +85,8 @@ namespace MisOperaciones.Tests
                 string[] estados = panel.XAxis.Scale.TextLabels;
                 Assert.Equal(2, panel.CurveList[0].Points[Array.IndexOf(estados, "GRA_UNO")].Y);
                 Assert.Equal(1, panel.CurveList[0].Points[Array.IndexOf(estados, "GRA_DOS")].Y);
+                // With more than three states too, ZedGraph writes a name under every bar (every MajorStep-th).
+                Assert.Equal(1, panel.XAxis.Scale.MajorStep);
             }
         }
 

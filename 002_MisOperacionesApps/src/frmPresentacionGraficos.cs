@@ -44,6 +44,12 @@ namespace Mis.Operaciones.Apps
             double[] cantidades = estados.Select(x => (double)despachoDA.CantidadEstado(x.Nombre, TodosLosUsuarios)).ToArray();
             panel.AddBar("Despachos", null, cantidades, Color.SteelBlue);
             graficoEstados.AxisChange();
+            // ZedGraph names only every n-th bar when the names do not fit side by side: every bar
+            // keeps its state's name, upright in that case.
+            if (panel.XAxis.Scale.MajorStep > 1)
+                panel.XAxis.Scale.FontSpec.Angle = 90;
+            panel.XAxis.Scale.MajorStep = 1;
+            graficoEstados.AxisChange();
         }
     }
 }
