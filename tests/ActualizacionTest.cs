@@ -64,6 +64,15 @@ namespace MisOperaciones.Tests
             Assert.True(cancelado);
             Assert.Equal(102, actualizador.getVersion());
             Assert.Equal("101,102a,102b", pasos());
+
+            File.Delete(Path.Combine(carpeta, "Seguimiento_103.sql"));
+            File.WriteAllText(Path.Combine(carpeta, "Seguimiento_1000.sql"), "INSERT INTO pasos_actualizacion (paso) VALUES ('1000a');\nGO\nINSERT INTO pasos_actualizacion (paso) VALUES ('1000b');\nGO");
+            Formularios.Respondiendo(actualizar, aceptar, esperar);
+            Assert.False(cancelado);
+            Assert.Equal("101,102a,102b,1000a,1000b", pasos());
+            int version = -1;
+            Formularios.Respondiendo(() => version = actualizador.getVersion());
+            Assert.Equal(1000, version);
         }
     }
 }

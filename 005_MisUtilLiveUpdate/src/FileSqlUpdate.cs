@@ -18,6 +18,9 @@ namespace Mis.Util.LiveUpdate
                 using (StreamReader SourceReader = new StreamReader(FullPath))
                 {
                     string fileData = SourceReader.ReadToEnd();
+                    // Line ends become CRLF and the text ends in one, so that a GO on the last line
+                    // or between Unix line ends separates batches too.
+                    fileData = fileData.Replace("\r\n", "\n").Replace("\n", "\r\n") + "\r\n";
 
                     fileData = fileData.Replace("\rgo\r\n", "1478963214789632147896321");
                     fileData = fileData.Replace("\rgO\r\n", "1478963214789632147896321");

@@ -6,11 +6,13 @@ namespace Mis.Util.LiveUpdate
     {
         public static void executeIExplore(string paramUrl)
         {
-            Process procesoIExplore = new Process();
-            procesoIExplore.StartInfo.UseShellExecute = true;
-            procesoIExplore.StartInfo.FileName = "iexplore";
-            procesoIExplore.StartInfo.Arguments = paramUrl;
-            procesoIExplore.Start();
+            using (Process procesoIExplore = new Process())
+            {
+                procesoIExplore.StartInfo.UseShellExecute = true;
+                procesoIExplore.StartInfo.FileName = "iexplore";
+                procesoIExplore.StartInfo.Arguments = paramUrl;
+                procesoIExplore.Start();
+            }
         }
 
     }

@@ -12,7 +12,7 @@ namespace Mis.Util.LiveUpdate
         private Boolean loadXml;
         private string _Folder = "";
         // The update server: appSettings "ServidorActualizaciones" when the config has it.
-        private string _Servidor = ConfigurationManager.AppSettings["ServidorActualizaciones"] ?? "http://velvanor.example/sistemas/clientes/";
+        private string _Servidor = ConfigurationManager.AppSettings["ServidorActualizaciones"] ?? "https://velvanor.example/sistemas/clientes/";
 
         public string Folder
         {
@@ -38,10 +38,9 @@ namespace Mis.Util.LiveUpdate
                 HttpWebRequest myHttpWebRequest = request as HttpWebRequest;
                 myHttpWebRequest.Method = "POST";
                 myHttpWebRequest.ContentType = "application/x-www-form-urlencoded";
-                HttpWebResponse response = (HttpWebResponse)myHttpWebRequest.GetResponse();
-                StreamReader StrmReader = new StreamReader(response.GetResponseStream());
-                _bufferXml = StrmReader.ReadToEnd();
-                StrmReader.Close();
+                using (HttpWebResponse response = (HttpWebResponse)myHttpWebRequest.GetResponse())
+                using (StreamReader StrmReader = new StreamReader(response.GetResponseStream()))
+                    _bufferXml = StrmReader.ReadToEnd();
                 loadXml = true;
                 return _bufferXml;
             }
@@ -89,8 +88,7 @@ namespace Mis.Util.LiveUpdate
             }
             else
             {
-                new Exception("Previamente debe llamar al metodo loadXmlFromUrl para obtener el xml a parsear");
-                return null;
+                throw new Exception("Previamente debe llamar al metodo loadXmlFromUrl para obtener el xml a parsear");
             }
         }
 

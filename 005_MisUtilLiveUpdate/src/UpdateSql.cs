@@ -13,11 +13,13 @@ namespace Mis.Util.LiveUpdate
         {
             try
             {
-                frmUpdate frmUpdate = new frmUpdate();
-                frmUpdate.Version = version;
-                frmUpdate.NameFilesUpdate = findNameSqlUpdate;
-                frmUpdate.ShowDialog();
-                return (frmUpdate.getCancel() || frmUpdate.Error) ? true : false;
+                using (frmUpdate frmUpdate = new frmUpdate())
+                {
+                    frmUpdate.Version = version;
+                    frmUpdate.NameFilesUpdate = findNameSqlUpdate;
+                    frmUpdate.ShowDialog();
+                    return (frmUpdate.getCancel() || frmUpdate.Error) ? true : false;
+                }
             }
             catch(Exception e)
             {
@@ -47,8 +49,7 @@ namespace Mis.Util.LiveUpdate
                             if (!Convert.IsDBNull(dr["Version"]))
                             {
                                 version = dr["Version"].ToString();
-                                char[] delimit = new char[] { '.' };
-                                version = version.Remove(version.LastIndexOfAny(delimit, 1), 1);
+                                version = version.Replace(".", "");
                             }
                         }
                         if (version != null)
@@ -92,8 +93,7 @@ namespace Mis.Util.LiveUpdate
                             if (!Convert.IsDBNull(dr["Version"]))
                             {
                                 version = dr["Version"].ToString();
-                                char[] delimit = new char[] { '.' };
-                                version = version.Remove(version.LastIndexOfAny(delimit, 1), 1);
+                                version = version.Replace(".", "");
                             }
                         }
                         if (version != null)

@@ -73,6 +73,7 @@ namespace Mis.Util.LiveUpdate
                                , MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
                         _error = true;
                     }
+                    frmUpdate.Dispose();
 
                 }
                 this.Close();
@@ -102,7 +103,7 @@ namespace Mis.Util.LiveUpdate
             Logger.Debug(@"pathSqlScript:" + pathSqlScript);
             if (!Directory.Exists(pathSqlScript))
             {
-                Directory.CreateDirectory("Sqls");
+                Directory.CreateDirectory(pathSqlScript);
             }
             doHeaderGrilla();
             frmLoadScript(pathSqlScript);
