@@ -67,6 +67,13 @@ namespace MisOperaciones.Tests
                 desde.DateTime = new DateTime(1850, 1, 1);
                 Assert.Equal(1, Formularios.CerrandoDialogos(consultar.PerformClick));
                 Assert.Equal(new[] { "BUS003C" }, Despachos(formulario, "BUS"));
+
+                // Operaciones stopped by that date has no columns: the advanced view still toggles.
+                Assert.Equal(1, Formularios.CerrandoDialogos(() => VentanaPrincipalTest.Pulsar(formulario, "bbiOperaciones", "rpgOperaciones")));
+                var avanzado = Formularios.Campo<CheckButton>(formulario, "chkAvanzado");
+                avanzado.Checked = true;
+                avanzado.Checked = false;
+                Assert.Equal("Vista Avanzada", avanzado.Text);
             }
         }
     }

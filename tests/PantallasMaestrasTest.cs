@@ -66,7 +66,7 @@ namespace MisOperaciones.Tests
                 Assert.Contains("20300000009|Gómez|4", Filas(lista));
 
                 Elegir(lista, "20300000009");
-                Editar(lista, Keys.F6, f => Llenar(f, "txtNOMBRE", "Gómez Hnos."), Keys.F11);
+                Editar(lista, Keys.F6, f => Llenar(f, "txtNOMBRE", "Gómez Hnos."), Keys.Delete, Keys.F11);
                 Assert.Contains("20300000009|Gómez Hnos.|4", Filas(lista));
                 Assert.Equal("Gómez Hnos.", Bd.Escalar("SELECT nombre FROM despachante WHERE cuit_despachante = '20300000009'"));
 
@@ -100,7 +100,8 @@ namespace MisOperaciones.Tests
                 Assert.Contains(Filas(lista), f => f.StartsWith("30700000009|Exportadora|6|"));
 
                 Elegir(lista, "30700000009");
-                Editar(lista, Keys.F6, f => Llenar(f, "txtNOMBRE", "Exportadora SA"), Keys.F11);
+                Editar(lista, Keys.F6, f => Llenar(f, "txtNOMBRE", "Exportadora SA"), Keys.Delete, Keys.F11);
+                Assert.False(lista.isCancel());
                 Assert.Equal("Exportadora SA", Bd.Escalar("SELECT nombre FROM impoexpo WHERE cuit_impoexpo = '30700000009'"));
 
                 Elegir(lista, "30700000009");
@@ -121,7 +122,7 @@ namespace MisOperaciones.Tests
                 Assert.Contains(Filas(lista), f => f.EndsWith("|20888888880|Oficina|2"));
 
                 Elegir(lista, "20888888880");
-                Editar(lista, Keys.F6, f => Llenar(f, "txtCUIT", "20888888881", "txtDescripcion", "Sucursal"), Keys.F11);
+                Editar(lista, Keys.F6, f => Llenar(f, "txtCUIT", "20888888881", "txtDescripcion", "Sucursal"), Keys.Delete, Keys.F11);
                 Assert.Contains(Filas(lista), f => f.EndsWith("|20888888881|Sucursal|2"));
                 Assert.Equal("Sucursal", Bd.Escalar("SELECT descripcion FROM cuitafip WHERE cuit = '20888888881' AND usuarioid = 2"));
 
@@ -147,9 +148,18 @@ namespace MisOperaciones.Tests
                 Assert.Contains(Filas(lista), f => f.EndsWith("|EN PUERTO|Arribado|1"));
 
                 Elegir(lista, "EN PUERTO");
-                Editar(lista, Keys.F6, f => Llenar(f, "txtDescripcion", "En depósito"), Keys.F11);
+                Editar(lista, Keys.F6, f => Llenar(f, "txtDescripcion", "En depósito"), Keys.Delete, Keys.F11);
+                Assert.False(lista.isCancel());
                 Assert.Contains(Filas(lista), f => f.EndsWith("|EN PUERTO|En depósito|1"));
                 Assert.Equal("En depósito", Bd.Escalar("SELECT descripcion FROM estado WHERE nombre = 'EN PUERTO'"));
+
+                // View only shows: F11 stores nothing.
+                object estados = Bd.Escalar("SELECT count(*) FROM estado");
+                var vista = new frmEstado();
+                vista.setParent(lista, Alpha.Util.Crud.CRUD.View);
+                Formularios.CerrandoDialogos(vista.Show);
+                Tecla(vista, Keys.F11);
+                Assert.Equal(estados, Bd.Escalar("SELECT count(*) FROM estado"));
 
                 Elegir(lista, "EN PUERTO");
                 Editar(lista, Keys.Delete, f => { }, Keys.F11);
@@ -172,7 +182,7 @@ namespace MisOperaciones.Tests
                 Assert.Contains(Filas(lista), f => f.EndsWith("|beto"));
 
                 Elegir(lista, "beto");
-                Editar(lista, Keys.F6, f => Llenar(f, "txtUserName", "roberto"), Keys.F11);
+                Editar(lista, Keys.F6, f => Llenar(f, "txtUserName", "roberto"), Keys.Delete, Keys.F11);
                 Assert.Contains(Filas(lista), f => f.EndsWith("|roberto"));
                 Assert.Equal(1L, Bd.Escalar("SELECT count(*) FROM userprofile WHERE username = 'roberto'"));
 

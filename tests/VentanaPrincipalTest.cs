@@ -141,6 +141,8 @@ namespace MisOperaciones.Tests
             {
                 Pulsar(principal, "bbiReporteGeneral", "rpgOperaciones");
                 Bd.Despacho("RFE002", DateTime.Today.ToString("yyyy-MM-dd"));
+                // The dates are not used by the query; an empty one does not stop it.
+                Formularios.Campo<BarEditItem>(principal, "bEiFechaDesde").EditValue = null;
                 Pulsar(principal, "bbiConsultar", "rpgReportesConsultar");
                 GridView vista = Vista(principal);
                 Assert.IsType<ReporteFechas>(vista.GetRow(0));
@@ -189,11 +191,16 @@ namespace MisOperaciones.Tests
                 Assert.Equal(new[] { "NroDespacho", "CANAL" }, tabla.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
                 Assert.Contains("RPE001", tabla.Rows.Cast<DataRow>().Select(f => f["NroDespacho"]));
 
+                // A search that hides every field, then the add button: nothing is added, no error.
+                Exception error = null;
                 Formularios.Respondiendo(() => Pulsar(principal, "bbiEditarReporte", "rpgReportesPersonalizadosReporte"), editor =>
                 {
+                    Formularios.Campo<TextBox>(Formularios.Campo<GridControl>(editor, "gridControl1"), "TextoBuscar").Text = "ningún campo";
+                    try { Formularios.Campo<SimpleButton>(editor, "NuevaSeleccion").PerformClick(); } catch (Exception e) { error = e; }
                     Formularios.Campo<TextEdit>(editor, "txNombre").Text = "RP por canal";
                     Formularios.Campo<SimpleButton>(editor, "sbGuardarEdicion").PerformClick();
                 });
+                Assert.Null(error);
                 Assert.Equal("RP por canal", SqlFactory.getReportesPersonalizadosDA().SelectFirstBy(id).Nombre);
             }
         }

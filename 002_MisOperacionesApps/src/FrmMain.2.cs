@@ -161,7 +161,7 @@ namespace Mis.Operaciones.Apps
             gridView1.Columns["FLETE_MONEDA"].Caption           = "Flete Moneda";
             gridView1.Columns["FLETE"].Caption                  = "Flete";
             gridView1.Columns["SEGURO_MONEDA"].Caption          = "Seguro Moneda";
-            gridView1.Columns["SEGURO"].Caption                 = "Segura";
+            gridView1.Columns["SEGURO"].Caption                 = "Seguro";
             gridView1.Columns["AGENTE_TRANSPORTE"].Caption      = "Agente Transporte";
             gridView1.Columns["NUMERO_TRANSPORTE"].Caption      = "Numero Transporte";
             gridView1.Columns["DOCUMENTO_TRANSPORTE"].Caption   = "Documento Transporte";
@@ -843,10 +843,13 @@ namespace Mis.Operaciones.Apps
                 chk.Text = "Vista Avanzada";
                 gridView1.OptionsView.ShowPreview = false;
 
-                gridView1.Columns[2].ColumnEdit = null;
+                // Before a query has loaded the Operaciones columns there is no column 2.
+                if (gridView1.Columns.Count > 2)
+                    gridView1.Columns[2].ColumnEdit = null;
                 // -1 returns the row height to automatic.
                 gridView1.RowHeight = -1;
-                gridView1.Columns[2].UnGroup();
+                if (gridView1.Columns.Count > 2)
+                    gridView1.Columns[2].UnGroup();
             }
             else
             {
@@ -864,8 +867,11 @@ namespace Mis.Operaciones.Apps
 
                 // Column index 2 gets the hyperlink editor and becomes a group column. This
                 // depends on the column order of the bound data.
-                gridView1.Columns[2].ColumnEdit = edit1;
-                gridView1.Columns[2].GroupIndex = 1;
+                if (gridView1.Columns.Count > 2)
+                {
+                    gridView1.Columns[2].ColumnEdit = edit1;
+                    gridView1.Columns[2].GroupIndex = 1;
+                }
 
             }
         }

@@ -33,9 +33,9 @@ namespace Mis.Operaciones.Apps
             get
             {
                 string _processName = Path.GetFileName(Process.GetCurrentProcess().MainModule.FileName);
-                // The stored text must parse as a 16-bit integer. A non-numeric value throws. The
+                // The stored text must parse as an integer. A non-numeric value throws. The
                 // default "0" gives 0.
-                fechaInicial = Convert.ToInt16(Registro.GetSettingVB(_processName, "Parametros", "FechaInicial", "0"));
+                fechaInicial = Convert.ToInt32(Registro.GetSettingVB(_processName, "Parametros", "FechaInicial", "0"));
                 return fechaInicial;
             }
             set

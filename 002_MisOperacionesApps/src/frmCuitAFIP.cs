@@ -122,6 +122,7 @@ namespace Mis.Operaciones.Apps
                     frmClose();
                     break;
                 case Keys.Delete:
+                    if (_paramMode != CRUD.DELETE) break;
                     frmDelete();
                     Close();
                     e.Handled = true;
@@ -147,11 +148,11 @@ namespace Mis.Operaciones.Apps
                     if (frmInsert() >= 0) Close();
                     break;
                 case CRUD.UPDATE:
-                    if (frmUpdate() >= 0) frmClose();
+                    if (frmUpdate() >= 0) Close();
                     break;
                 case CRUD.DELETE:
                     frmDelete();
-                    frmClose();
+                    Close();
                     break;
             }
         }

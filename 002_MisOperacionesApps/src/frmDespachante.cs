@@ -292,8 +292,7 @@ namespace Mis.Operaciones.Apps
         {
             if (this._parent != null)
             {
-                // Reports the window as cancelled. frmEnter also ends through this method after a
-                // successful update, so the flag is true there as well.
+                // Reports the window as cancelled.
                 _parent.cancel(true);
                 this.Close();
             }
@@ -312,12 +311,16 @@ namespace Mis.Operaciones.Apps
                     frmClose();
                     return;
                 case Keys.Insert:
+                    if (_paramMode != Alpha.Util.Crud.CRUD.INSERT)
+                        return;
                     frmInsert();
                     e.Handled = true;
                     return;
-                // Delete removes the selected record whatever the mode is, then closes the window
-                // even when the delete failed.
+                // In DELETE mode Delete removes the selected record, then closes the window even
+                // when the delete failed; in the other modes it edits the focused text box.
                 case Keys.Delete:
+                    if (_paramMode != Alpha.Util.Crud.CRUD.DELETE)
+                        return;
                     frmDelete();
                     this.Close();
                     e.Handled = true;
@@ -366,12 +369,12 @@ namespace Mis.Operaciones.Apps
                     break;
                 case Alpha.Util.Crud.CRUD.UPDATE:
                     if (frmUpdate() >= 0)
-                        this.frmClose();
+                        this.Close();
                     break;
                 // The delete reports no result, so the window always closes afterwards.
                 case Alpha.Util.Crud.CRUD.DELETE:
                     this.frmDelete();
-                    this.frmClose();
+                    this.Close();
                     break;
                 // EDIT adds a new record and closes directly instead of through frmClose, so the
                 // cancel flag ends as false.

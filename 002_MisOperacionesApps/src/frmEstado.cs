@@ -249,7 +249,7 @@ namespace Mis.Operaciones.Apps
         //---------------
         #region Botonera
         //
-        private void strBtnInsert_Click(object sender, EventArgs e) { frmInsert(); Close(); }
+        private void strBtnInsert_Click(object sender, EventArgs e) { if (frmInsert() >= 0) Close(); }
         private void strBtnDelete_Click(object sender, EventArgs e) { frmDelete(); Close(); }
         private void strBtnOpen_Click(object sender, EventArgs e) { frmUpdate(); Close(); }
         private void btnInsert_Click(object sender, EventArgs e) { frmInsert(); Close(); }
@@ -292,11 +292,13 @@ namespace Mis.Operaciones.Apps
                     e.Handled = true;
                     break;
                 case Keys.Insert:
+                    if (_paramMode != CRUD.Insert) break;
                     frmInsert();
                     e.Handled = true;
                     break;
-                // The Delete key deletes and closes in any mode, not only in Delete mode.
+                // The Delete key deletes and closes in Delete mode; in the others it edits text.
                 case Keys.Delete:
+                    if (_paramMode != CRUD.Delete) break;
                     frmDelete();
                     this.Close();
                     e.Handled = true;
@@ -325,19 +327,16 @@ namespace Mis.Operaciones.Apps
                     if (frmInsert() >= 0) { Close(); }
                     break;
                 case CRUD.Update:
-                    if (frmUpdate() >= 0) { frmClose(); }
+                    if (frmUpdate() >= 0) { Close(); }
                     break;
                 case CRUD.Delete:
                     // frmDelete returns nothing, so the form closes whether or not the delete
                     // succeeded.
-                    frmDelete();  frmClose();
+                    frmDelete();  Close();
                     break;
                 case CRUD.View:
-                    // This calls Close directly rather than frmClose, so the parent ends up with
-                    // cancel(false) instead of cancel(true).
-                    if (frmInsert() >= 0) { 
-                        Close(); _parent.cancel(false); 
-                    }
+                    // View only shows the record: nothing is saved, the form closes as cancelled.
+                    frmClose();
                     break;
             }
         }

@@ -293,15 +293,17 @@ namespace Mis.Operaciones.Apps
                     break;
 
                 // Unlike the toolbar and button handlers, the Insert key keeps the dialog open
-                // after saving, so repeated presses add further records.
+                // after saving, so repeated presses add further records; only in Insert mode.
                 case Keys.Insert:
+                    if (_paramMode != CRUD.Insert) break;
                     this.frmInsert();
                     e.Handled = true;
                     break;
 
-                // With KeyPreview on, the form sees Delete before the focused text box, so this
-                // key deletes the selected record in every mode rather than editing text.
+                // With KeyPreview on, the form sees Delete before the focused text box, so only in
+                // Delete mode does this key delete the selected record; otherwise it edits text.
                 case Keys.Delete:
+                    if (_paramMode != CRUD.Delete) break;
                     this.frmDelete();
                     Close();
                     e.Handled = true;
@@ -342,14 +344,14 @@ namespace Mis.Operaciones.Apps
                     break;
 
                 case CRUD.Update:
-                    if (frmUpdate() >= 0) { this.frmClose(); }
+                    if (frmUpdate() >= 0) { Close(); }
                     break;
 
                 case CRUD.Delete:
                     // Delete closes whether or not it succeeded, because frmDelete reports errors
                     // but returns nothing to check.
                     frmDelete();
-                    this.frmClose();
+                    Close();
                     break;
 
                 case CRUD.Load:

@@ -102,6 +102,8 @@ namespace Mis.Operaciones.Apps
 
         private void borrar_CampoDisponible(Mis.Operaciones.Modelo.Modelo.CampoReporte campoReporte_Param)
         {
+            if (_ListCamposReportesDisponibles == null)
+                return;
             foreach (CampoReporte queCampo in _ListCamposReportesDisponibles)
             {
                 if (campoReporte_Param.Nombre == queCampo.Nombre)
@@ -119,14 +121,15 @@ namespace Mis.Operaciones.Apps
         {
             if (_ListCamposReportesDisponibles.Count > 0)
             {
-                CampoReporte l_CampoReporte = (CampoReporte)gridView1.GetRow(gridView1.GetSelectedRows()[0]);
+                // With no row shown (the find panel hides them all) the focused handle gives no row.
+                CampoReporte l_CampoReporte = (CampoReporte)gridView1.GetRow(gridView1.FocusedRowHandle);
                 if (l_CampoReporte != null)
                 {
                     // The field object moves from one list to the other. DeleteRow removes it from
                     // the bound source, and RefreshData is needed because a List<T> raises no
                     // change notifications.
                     _ListCamposReportesSeleccionados.Add(l_CampoReporte);
-                    gridView1.DeleteRow(gridView1.GetSelectedRows()[0]);
+                    gridView1.DeleteRow(gridView1.FocusedRowHandle);
                     gridView2.RefreshData();
                 }
             }
@@ -136,11 +139,11 @@ namespace Mis.Operaciones.Apps
         {
             if (_ListCamposReportesSeleccionados.Count > 0)
             {
-                CampoReporte l_CampoReporte = (CampoReporte)gridView2.GetRow(gridView2.GetSelectedRows()[0]);
+                CampoReporte l_CampoReporte = (CampoReporte)gridView2.GetRow(gridView2.FocusedRowHandle);
                 if (l_CampoReporte != null)
                 {
                     _ListCamposReportesDisponibles.Add(l_CampoReporte);
-                    gridView2.DeleteRow(gridView2.GetSelectedRows()[0]);
+                    gridView2.DeleteRow(gridView2.FocusedRowHandle);
                     gridView1.RefreshData();
                 }
             }

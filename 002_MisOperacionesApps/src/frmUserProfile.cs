@@ -244,11 +244,13 @@ namespace Mis.Operaciones.Apps
                     e.Handled = true;
                     break;
                 case Keys.Insert:
+                    if (_paramMode != CRUD.Insert) break;
                     frmInsert();
                     e.Handled = true;
                     break;
-                // Delete runs frmDelete and closes whatever the mode is.
+                // In Delete mode Delete runs frmDelete and closes; otherwise it edits the text.
                 case Keys.Delete:
+                    if (_paramMode != CRUD.Delete) break;
                     frmDelete();
                     this.Close();
                     e.Handled = true;
@@ -294,15 +296,15 @@ namespace Mis.Operaciones.Apps
                     break;
 
                 case CRUD.Delete:
-                    // Delete closes through frmClose even though frmDelete reports no result.
+                    // Delete closes even though frmDelete reports no result.
                     frmDelete();
-                    frmClose();
+                    Close();
                     break;
 
                 case CRUD.Update:
                     if (frmUpdate() >= 0)
                     {
-                        frmClose();
+                        Close();
                     }
                     break;
                 case CRUD.selectFromGrid:

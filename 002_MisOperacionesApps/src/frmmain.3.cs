@@ -397,6 +397,7 @@ namespace Mis.Operaciones.Apps
                     {
                         frmReportesPersonalizados frmReportes = new frmReportesPersonalizados();
                         object returnedData = frmReportes.ShowDialog();
+                        frmReportes.Dispose();
                         if (returnedData != null)
                         {
                             ReportesPersonalizados repPer = (ReportesPersonalizados)returnedData;
@@ -494,6 +495,7 @@ namespace Mis.Operaciones.Apps
 
             frmReportesPersonalizados frmReportes = new frmReportesPersonalizados(repPer);
             frmReportes.ShowDialog();
+            frmReportes.Dispose();
 
         }
 

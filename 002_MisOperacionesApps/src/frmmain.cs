@@ -472,14 +472,10 @@ namespace Mis.Operaciones.Apps
 
 
 
-            // Formatting to dd/MM/yyyy and parsing back drops the time of day, so 14:30 on a given
-            // day becomes midnight of that day. The parse uses the current culture, so the round
-            // trip only holds where that culture reads the day first.
-            string desde = string.Format("{0:dd/MM/yyyy}", bEiFechaDesde.EditValue);
-            string hasta = string.Format("{0:dd/MM/yyyy}", bEiFechaHasta.EditValue);
-
-            DateTime Desde = Convert.ToDateTime(desde);
-            DateTime Hasta = Convert.ToDateTime(hasta);
+            // Only the day is kept, so 14:30 on a given day becomes midnight of that day. An empty
+            // editor gives DateTime.MinValue.
+            DateTime Desde = Convert.ToDateTime(bEiFechaDesde.EditValue).Date;
+            DateTime Hasta = Convert.ToDateTime(bEiFechaHasta.EditValue).Date;
 
             // Disabled during the query, and enabled again on either outcome.
             bbiConsultar.Enabled = false;
@@ -634,8 +630,9 @@ namespace Mis.Operaciones.Apps
             }
             else
             {
-                // Column, tag and merge state from an earlier report are not reset here. Only the
-                // data source and the title change.
+                // The columns of an earlier report are dropped so the grid builds them for this
+                // list; tag and merge state are not reset here.
+                gridView1.Columns.Clear();
                 gridControl1.DataSource = _listReporteFechas;
                 gridView1.GridControl = gridControl1;
                 gridControl1.Refresh();
