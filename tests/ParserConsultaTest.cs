@@ -44,6 +44,13 @@ namespace MisOperaciones.Tests
 
             Assert.True(Pendiente(malFormada));
             Assert.Equal(1L, Bd.Escalar("SELECT count(*) FROM errorservicio WHERE consultaid = @p0", malFormada));
+
+            // The second declaration cannot be stored: the query stays pending with nothing stored.
+            int mitad = Bd.Consulta(1, "<Declaraciones><Declaracion><Valor>PAR003</Valor></Declaracion>"
+                + "<Declaracion><Valor>PAR004</Valor><CuitDespa>20111111112 y 20222222223</CuitDespa></Declaracion></Declaraciones>");
+            new ParserConsulta().ParsearConsultaEstados();
+            Assert.True(Pendiente(mitad));
+            Assert.Equal(0L, Bd.Escalar("SELECT count(*) FROM historialdespachos WHERE consultaid = @p0", mitad));
         }
 
         [Fact]
@@ -61,6 +68,13 @@ namespace MisOperaciones.Tests
             Assert.Equal(1234.56m, Bd.Escalar("SELECT declarado FROM historialdespachositems WHERE consultaid = @p0 AND nrodespacho = 'DJA001' AND nroitem = '1' AND nrosubitem = '2'", djai));
             Assert.Equal(1000m, Bd.Escalar("SELECT disponible FROM historialdespachositems WHERE consultaid = @p0", djai));
             Assert.Equal(new DateTime(2024, 8, 10), Bd.Escalar("SELECT fechavencimiento FROM historialdespachositems WHERE consultaid = @p0", djai));
+
+            // The second item cannot be stored: the query stays pending with no item stored.
+            int mitad = Bd.Consulta(4, "<SeguimientosDjai><SeguimientoDjai><iddtext>DJA002</iddtext></SeguimientoDjai>"
+                + "<SeguimientoDjai><iddtext>DJA003</iddtext><num_item>" + new string('1', 60) + "</num_item></SeguimientoDjai></SeguimientosDjai>");
+            new ParserConsulta().ParsearConsultaVencimientos();
+            Assert.True(Pendiente(mitad));
+            Assert.Equal(0L, Bd.Escalar("SELECT count(*) FROM historialdespachositems WHERE consultaid = @p0", mitad));
         }
     }
 }

@@ -108,8 +108,10 @@ namespace Alpha.Operaciones.Carga.Parser
                     catch (Exception e)
                     {
                         // A query that throws is not marked as processed, so it stays pending.
-                        // Items inserted before the failure are kept.
+                        // Items inserted before the failure are removed, so a retry does not
+                        // store them twice.
                         SqlFactory.getErrorServicioDA().Insertar(e.Message, e.ToString(), DateTime.Now, consulta.ID, 0, 0);
+                        SqlFactory.getConsultaAFIPDA().BorrarHistorial(consulta.ID);
                     }
 
                 }
@@ -258,7 +260,10 @@ namespace Alpha.Operaciones.Carga.Parser
                 }
                 catch (Exception e)
                 {
+                    // The query stays pending; the declarations stored before the failure are
+                    // removed, so a retry does not store them twice.
                     SqlFactory.getErrorServicioDA().Insertar(e.Message, e.ToString(), DateTime.Now, consulta.ID, 0, 0);
+                    SqlFactory.getConsultaAFIPDA().BorrarHistorial(consulta.ID);
                 }
 
             }   

@@ -463,6 +463,13 @@ LANGUAGE sql AS $$
     UPDATE consultaafip SET procesado = true WHERE consultaafip.id = consultaafipprocesada.id
 $$;
 
+CREATE FUNCTION borrarhistorialconsultaafip(consultaid int)
+RETURNS void
+LANGUAGE sql AS $$
+    DELETE FROM historialdespachos WHERE historialdespachos.consultaid = borrarhistorialconsultaafip.consultaid;
+    DELETE FROM historialdespachositems WHERE historialdespachositems.consultaid = borrarhistorialconsultaafip.consultaid
+$$;
+
 CREATE FUNCTION insertarhistorialdespachos(
     consultaid int, cuit_despachante varchar DEFAULT NULL, nrodespacho varchar DEFAULT NULL,
     cuit_impoexpo varchar DEFAULT NULL, via varchar DEFAULT NULL,

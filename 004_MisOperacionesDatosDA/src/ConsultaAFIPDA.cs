@@ -89,6 +89,18 @@ namespace Mis.Operaciones.Datos.DA
         }
 
         /// <summary>
+        /// Removes the declarations and DJAI items stored from the query's reply, so that a reply
+        /// that failed partway leaves nothing behind to be stored again when it is retried.
+        /// </summary>
+        public void BorrarHistorial(int ConsultaID)
+        {
+            clsSQL objSQL = ConnectionFactory.getInstancia.getConnection();
+            objSQL.InicializarParametros();
+            objSQL.AgregarParametro("ConsultaID", ConsultaID, ParameterDirection.Input);
+            objSQL.LlamarStoredProcedure("BorrarHistorialConsultaAFIP");
+        }
+
+        /// <summary>
         /// seleccionar la consulta AFIP por ID
         /// </summary>
         public ConsultaAFIP SeleccionarPorID(int ID)
