@@ -73,6 +73,7 @@ namespace MisOperaciones.Tests
             int version = -1;
             Formularios.Respondiendo(() => version = actualizador.getVersion());
             Assert.Equal(1000, version);
+            Assert.Equal(1000, new Mis.Operaciones.Datos.DA.Version().getVersion());
         }
     }
 }

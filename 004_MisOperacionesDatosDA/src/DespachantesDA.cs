@@ -408,8 +408,9 @@ namespace Mis.Operaciones.Datos.DA
             }
             catch (Exception ex)
             {
+                // A failed check cannot confirm the row, so it does not report it as existing.
                 MyLog.getLog().Error("Error:" + ex.Message);
-                return true;
+                return false;
             }
             finally
             {

@@ -76,8 +76,7 @@ namespace Mis.Operaciones.Datos.DA
         }
 
         /// <summary>
-        /// Unlike SelectSearch, returns the list built so far on error, so it may be partial and is
-        /// never null.
+        /// As SelectSearch, returns null on error rather than a partial list.
         /// </summary>
         public List<DespachoFull> selectAll()
         {
@@ -110,7 +109,7 @@ namespace Mis.Operaciones.Datos.DA
             catch (Exception exception)
             {
                 MyLog.getLog().Error(exception.ToString());
-                return list;
+                return null;
             }
         }
 

@@ -11,7 +11,7 @@ namespace Mis.Operaciones.Datos.DA
 
     /// <summary>
     /// Data access for the status catalogue. Most methods return -1 or null on error after logging;
-    /// ExistById returns true on error.
+    /// ExistById returns false on error.
     /// </summary>
     public class EstadoDA
     {
@@ -354,9 +354,8 @@ namespace Mis.Operaciones.Datos.DA
             catch (Exception exception)
             {
                 MyLog.getLog().Error(exception.ToString());
-                // On error this reports that the row exists, so callers treat a failed check as a
-                // duplicate instead of a free ID.
-                return true;
+                // A failed check cannot confirm the row, so it does not report it as existing.
+                return false;
             }
             finally
             {

@@ -374,8 +374,8 @@ namespace Mis.Operaciones.Datos.DA
             catch (Exception Ex)
             {
                 MyLog.getLog().Error("Error:" + Ex.Message);
-                // On exception this returns true, so a database failure reads as "already exists".
-                return true;
+                // A failed check cannot confirm the row, so it does not report it as existing.
+                return false;
             }
             finally
             {
@@ -479,8 +479,8 @@ namespace Mis.Operaciones.Datos.DA
 
 
         /// <summary>
-        /// The only region method that swallows exceptions; a failed delete is logged with the full
-        /// stack trace and nothing is reported to the caller.
+        /// A failed delete is logged with the full stack trace and its exception goes on to the
+        /// caller, as in the other region methods.
         /// </summary>
         public void Eliminar(int ID)
         {
@@ -494,6 +494,7 @@ namespace Mis.Operaciones.Datos.DA
             catch (Exception Ex)
             {
                 MyLog.getLog().Error(Ex.ToString());
+                throw;
             }
         }
 

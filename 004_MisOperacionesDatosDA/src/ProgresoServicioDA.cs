@@ -21,13 +21,13 @@ namespace Mis.Operaciones.Datos.DA
             BD.LlamarStoredProcedure("ActualizarProgresoServicio");
         }
         /// <summary>
-        /// No parameter is sent, so UsuarioID has no effect and the procedure returns whichever row
-        /// comes first. Returns null when there is no row.
+        /// The user's progress row. Returns null when there is no row.
         /// </summary>
         public Modelo.ProgresoServicio Seleccionar(int UsuarioID)
         {
             clsSQL BD = ConnectionFactory.getInstancia.getConnection();
             BD.InicializarParametros();
+            BD.AgregarParametro("UsuarioID", UsuarioID, ParameterDirection.Input);
             BD.LlamarStoredProcedure("SeleccionarProgresoServicio");
             Modelo.ProgresoServicio Item = new Modelo.ProgresoServicio();
             if (BD.DataSet.Tables[0].Rows.Count > 0)

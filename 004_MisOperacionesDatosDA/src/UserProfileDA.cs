@@ -284,7 +284,8 @@ namespace Mis.Operaciones.Datos.DA
 			catch (Exception ex)
 			{
 				MyLog.getLog().Error(ex.ToString());
-				return true;
+				// A failed check cannot confirm the row, so it does not report it as existing.
+				return false;
 			}
 			finally{
 				if (dr!=null)

@@ -54,12 +54,8 @@ namespace Mis.Operaciones.Datos.DA
                         {
                             version = loReader["Version"].ToString();
 
-                            char[] rch = { '.' };
-                            // LastIndexOfAny with start index 1 searches backward over indexes 1
-                            // and 0 only, so only a dot in the first two characters is removed:
-                            // "1.05" becomes "105". "12.3" has no dot there, so Remove(-1, 1)
-                            // throws and the catch returns -1.
-                            version = version.Remove(version.LastIndexOfAny(rch, 1), 1);
+                            // Every dot is removed: "1.05" becomes "105" and "10.00" becomes "1000".
+                            version = version.Replace(".", "");
                           
                            
                         }
