@@ -101,8 +101,14 @@ namespace BaseDatos
             DataAdapter = new SqlDataAdapter(Query, Connection);
             DataSet = new DataSet();
             // Results replace DataSet; any earlier result set is dropped on every call.
-            DataAdapter.Fill(DataSet);
-            CerrarConexion();
+            try
+            {
+                DataAdapter.Fill(DataSet);
+            }
+            finally
+            {
+                CerrarConexion();
+            }
         }
         public void EjecutarQuerySinTimeout(string Query)
         {
@@ -112,8 +118,14 @@ namespace BaseDatos
             // Zero means no limit, so a long backup or query waits indefinitely instead of failing
             // after the default command timeout.
             DataAdapter.SelectCommand.CommandTimeout = 0;
-            DataAdapter.Fill(DataSet);
-            CerrarConexion();
+            try
+            {
+                DataAdapter.Fill(DataSet);
+            }
+            finally
+            {
+                CerrarConexion();
+            }
         }
         public void InicializarParametros()
         {
@@ -137,8 +149,7 @@ namespace BaseDatos
             this.Parametros.Add(Parametro);
         }
         /// <summary>
-        /// Tipo is not set here; only Nombre, Valor and Direccion reach the command, and
-        /// AddWithValue infers the SQL type from Valor.
+        /// Tipo is not set here; AddWithValue infers the SQL type from Valor.
         /// </summary>
         public void AgregarParametro(string Nombre, object Valor, ParameterDirection Direccion)
         {
@@ -175,14 +186,23 @@ namespace BaseDatos
                 // Looked up by name, so a duplicate Nombre throws in AddWithValue before this line
                 // is reached.
                 Command.Parameters[p.Nombre].Direction = p.Direccion;                
+                // A type given with the parameter replaces the inferred one.
+                if (p.Tipo.HasValue)
+                    Command.Parameters[p.Nombre].SqlDbType = p.Tipo.Value;
             }
             DataAdapter = new SqlDataAdapter(Command);
             DataSet = new DataSet();
-            DataAdapter.Fill(DataSet);
+            try
+            {
+                DataAdapter.Fill(DataSet);
+            }
+            finally
+            {
+                CerrarConexion();
+            }
             DataSet ds = DataSet;
             SacarNulosDataSet(ref ds);
             DataSet = ds;
-            CerrarConexion();
         }
 
         public void HacerBackup(string NombreBaseDeDatos, string Path)
@@ -196,7 +216,7 @@ namespace BaseDatos
         {
             // Files land at PathDestinoMdf + destination name, e.g. "D:\\Datos\\" + "Ventas" gives
             // "D:\\Datos\\Ventas.mdf"; the path therefore needs its own trailing separator.
-            EjecutarQuery("RESTORE DATABASE " + Identificador(NombreBaseDeDatosDestino) + " FROM DISK = '" + Literal(PathArchivoBackUp) + "' With MOVE '" + Literal(NombreBaseDeDatosOrigen) + "' TO '" + Literal(PathDestinoMdf) + Literal(NombreBaseDeDatosDestino) + ".mdf', MOVE '" + Literal(NombreBaseDeDatosOrigen) + "_log' TO '" + Literal(PathDestinoMdf) + Literal(NombreBaseDeDatosDestino) + "_log.ldf'");
+            EjecutarQuerySinTimeout("RESTORE DATABASE " + Identificador(NombreBaseDeDatosDestino) + " FROM DISK = '" + Literal(PathArchivoBackUp) + "' With MOVE '" + Literal(NombreBaseDeDatosOrigen) + "' TO '" + Literal(PathDestinoMdf) + Literal(NombreBaseDeDatosDestino) + ".mdf', MOVE '" + Literal(NombreBaseDeDatosOrigen) + "_log' TO '" + Literal(PathDestinoMdf) + Literal(NombreBaseDeDatosDestino) + "_log.ldf'");
 
         }
         private static string Identificador(string Nombre)
@@ -231,8 +251,8 @@ namespace BaseDatos
                 set { c_Valor = value; }
             }
 
-            private SqlDbType c_Tipo;
-            public SqlDbType Tipo
+            private SqlDbType? c_Tipo;
+            public SqlDbType? Tipo
             {
                 get { return c_Tipo; }
                 set { c_Tipo = value; }
