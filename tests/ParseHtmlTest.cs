@@ -33,6 +33,16 @@ namespace MisOperaciones.Tests
             Assert.Equal("V3/", t[2]["value"].Value);
             Assert.Null(t[3]["disabled"].Value);
             Assert.Null(t[3]["value"]);
+
+            // A '<' that opens no tag is text.
+            var texto = new ParseHTML { Source = "1 < 2<b>" };
+            string leido = "";
+            while (!texto.Eof())
+            {
+                char c = texto.Parse();
+                if (c != 0) leido += c;
+            }
+            Assert.Equal("1 < 2", leido);
         }
 
         [Fact]

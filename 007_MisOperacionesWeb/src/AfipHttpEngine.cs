@@ -143,6 +143,9 @@ namespace Mis.Operaciones.Web
                         return respuesta.Code;
                     }
 
+                    respuesta.Code = 0;
+                    respuesta.Message = "";
+
                 }
 
                 // Set only on full success; every failure path returns before this, leaving
@@ -263,8 +266,9 @@ namespace Mis.Operaciones.Web
 
                 return image;
             }
-            // On this path the status comes from _AfipLogin, not _AfipSystemLogin.
-            this.respuesta = _AfipLogin.fResponse;
+            // The page did not load: the status is the one it left, and no CUIT is selected.
+            this.respuesta = _AfipSystemLogin.fResponse;
+            this.CuitSeleccionado = false;
             return null;
         }
 

@@ -130,7 +130,7 @@ namespace Mis.Operaciones.Web
 
                 // Arma el request con los datos
                 string _stuff = string.Format("F1=F1&F1%3Ausername={0}&F1%3AbtnSiguiente=SIGUIENTE&javax.faces.ViewState={1}",
-                _usuario, viewState);
+                _usuario, HttpUtility.UrlEncode(viewState));
 
                 HttpWebRequest _nwreq = WebRequest.Create(Configuracion.getUrl("https://auth.afip.gob.ar/contribuyente_/login.xhtml")) as HttpWebRequest;
                 _nwreq.Method = "POST";
@@ -197,7 +197,8 @@ namespace Mis.Operaciones.Web
                 _nwreq.KeepAlive = Configuracion.getKeepAlive();
 
                 _nwreq.Headers.Add("Accept-Language: es-ES,es;q=0.5");
-                _nwreq.Headers.Add("Accept-Encoding", "gzip, deflate");
+                // Asks for gzip or deflate and decompresses the reply.
+                _nwreq.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                 _nwreq.Headers.Add("Cache-Control", "no-cache");
                 _nwreq.Method = "POST";
                 _nwreq.ContentLength = _stuff.Length;
@@ -291,7 +292,7 @@ namespace Mis.Operaciones.Web
             webRequestCreated.UserAgent = UserAgent;
             webRequestCreated.Referer = "https://auth.afip.gob.ar/contribuyente_/loginClave.xhtml";
             webRequestCreated.Headers.Add("Accept-Language: es-ES,es;q=0.5");
-            webRequestCreated.Headers.Add("Accept-Encoding", "gzip, deflate");
+            webRequestCreated.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
             webRequestCreated.ContentType = "application/x-www-form-urlencoded";
             webRequestCreated.Headers.Add("Cache-Control", "no-cache");
             webRequestCreated.KeepAlive = true;
@@ -803,10 +804,11 @@ namespace Mis.Operaciones.Web
                  */
                 _httprq.Timeout = 20000;//default 100000
 
-                WebResponse _wpr = _httprq.GetResponse();
-                Stream _stream = _wpr.GetResponseStream();
-                _tmpImage = Image.FromStream(_stream);
-                _wpr.Close();
+                // The response is closed also when the reply is not an image, and the image is a
+                // copy that stays usable once the stream is closed.
+                using (WebResponse _wpr = _httprq.GetResponse())
+                using (Image _descargada = Image.FromStream(_wpr.GetResponseStream()))
+                    _tmpImage = new Bitmap(_descargada);
                 return _tmpImage;
 
             }
@@ -833,8 +835,7 @@ namespace Mis.Operaciones.Web
             {
                 //  POST request para enviar el resultado del captcha
                 string _stuff = "{0}={1}&{2}={3}";
-                // Neither value is URL encoded before posting.
-                _stuff = string.Format(_stuff, captcha.hiddenviewstate.Name, captcha.hiddenviewstate.Value, "CaptchaControl1", captchavalue);
+                _stuff = string.Format(_stuff, captcha.hiddenviewstate.Name, HttpUtility.UrlEncode(captcha.hiddenviewstate.Value), "CaptchaControl1", HttpUtility.UrlEncode(captchavalue));
                 string requestUriString = captcha.myForm.Action;
                 HttpWebRequest _nwreq = WebRequest.Create(Configuracion.getUrl(requestUriString)) as HttpWebRequest;
                 

@@ -75,7 +75,7 @@ namespace Mis.Operaciones.Web
             objRequestDoSystem.ContentType = "application/x-www-form-urlencoded";
             objRequestDoSystem.KeepAlive = Configuracion.getKeepAlive();
             objRequestDoSystem.Headers.Add("Accept-Language: es-ES,es;q=0.5");
-            objRequestDoSystem.Headers.Add("Accept-Encoding", "gzip, deflate");
+            objRequestDoSystem.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
             objRequestDoSystem.Headers.Add("Cache-Control", "no-cache");
             objRequestDoSystem.CookieContainer = _cookie;
             // ContentLength counts characters, so it matches the bytes sent only while the body
@@ -326,7 +326,7 @@ namespace Mis.Operaciones.Web
             string parameters = String.Format("__EVENTTARGET={0}&__EVENTARGUMENT={1}&__LASTFOCUS={2}&__VIEWSTATE={3}&__EVENTVALIDATION={4}&txtSubtitulo=SISTEMA+INFORMATICO+MALVINA&cmbEmpresa={5}&cmdAceptar=Ingresar",
                               System.Web.HttpUtility.UrlEncode(hiddenUsuarioExterno.__EVENTTARGET.Value)
                               , System.Web.HttpUtility.UrlEncode(hiddenUsuarioExterno.__EVENTARGUMENT.Value)
-                              , System.Web.HttpUtility.UrlDecode(hiddenUsuarioExterno.__LASTFOCUS.Value)
+                              , System.Web.HttpUtility.UrlEncode(hiddenUsuarioExterno.__LASTFOCUS.Value)
                               , System.Web.HttpUtility.UrlEncode(hiddenUsuarioExterno.__VIEWSTATE.Value)
                               , System.Web.HttpUtility.UrlEncode(hiddenUsuarioExterno.__EVENTVALIDATION.Value)
                               , m_cuitdespachante
@@ -394,7 +394,7 @@ namespace Mis.Operaciones.Web
             string parameters = String.Format("__EVENTTARGET={0}&__EVENTARGUMENT={1}&__LASTFOCUS={2}&__VIEWSTATE={3}&__EVENTVALIDATION={4}&txtSubtitulo=SISTEMA+INFORMATICO+MALVINA&cmbEmpresa={5}&cmbTipoAgente=DESP&cmdAceptar=Ingresar",
                               System.Web.HttpUtility.UrlEncode(hiddenUsuarioExterno.__EVENTTARGET.Value)
                               , System.Web.HttpUtility.UrlEncode(hiddenUsuarioExterno.__EVENTARGUMENT.Value)
-                              , System.Web.HttpUtility.UrlDecode(hiddenUsuarioExterno.__LASTFOCUS.Value)
+                              , System.Web.HttpUtility.UrlEncode(hiddenUsuarioExterno.__LASTFOCUS.Value)
                               , System.Web.HttpUtility.UrlEncode(hiddenUsuarioExterno.__VIEWSTATE.Value)
                               , System.Web.HttpUtility.UrlEncode(hiddenUsuarioExterno.__EVENTVALIDATION.Value)
                               , m_cuitdespachante
@@ -610,17 +610,20 @@ namespace Mis.Operaciones.Web
                 //This line indicates the time out or wait period for request to be completed
                 objectRequest.Timeout = 20 * 1000;
                 
-                // Get the response back
-                WebResponse objectResponse = objectRequest.GetResponse();
+                // Get the response back; it is closed also when the reply is not an image.
+                using (WebResponse objectResponse = objectRequest.GetResponse())
+                {
+                    // Get the data stream from web
+                    Stream receiveStream = objectResponse.GetResponseStream();
 
-                // Get the data stream from web
-                Stream receiveStream = objectResponse.GetResponseStream();
+                    //Define a new image object and put the image data received from response to it:
+                    // a copy, which stays usable once the stream is closed.
+                    using (System.Drawing.Image descargada = System.Drawing.Image.FromStream(receiveStream))
+                        imageObject = new System.Drawing.Bitmap(descargada);
 
-                //Define a new image object and put the image data received from response to it.
-                imageObject = System.Drawing.Image.FromStream(receiveStream);
-
-                // Close the response.
-                objectResponse.Close();
+                    // Close the response.
+                    objectResponse.Close();
+                }
 
                 // Return the Bitmap image object.
                 return imageObject;

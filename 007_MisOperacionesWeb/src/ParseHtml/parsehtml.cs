@@ -170,7 +170,8 @@ namespace Mis.Operaciones.Web.ParseHtml
                 }
                 else
                 {
-                    return this.AdvanceCurrentChar();
+                    // The '<' was already passed; the next call reads the character after it.
+                    return '<';
                 }
 
             }
