@@ -187,7 +187,7 @@ namespace Mis.Operaciones.Apps
             switch (_paramMode)
             {
                 case CRUD.View:
-                    lblShort.Text += "- [F11] Guardar Cambios y Salir";
+                    lblShort.Text += "- [F11] Salir";
                     lblTitulo.Text = "Modificando la Tarea Seleccionada.";
                     break;
                 case CRUD.Insert: //Insert:
