@@ -67,13 +67,12 @@ namespace BaseDatos
             Connection = new SqlConnection();
             this.ConnectionString = ConnectionString;
             Connection.ConnectionString = this.ConnectionString;
-            Connection = Connection;
             try
             {
                 AbrirConexion();
                 CerrarConexion();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Rethrows with the original stack trace; the caller gets the SqlConnection error
                 // unchanged.
@@ -171,7 +170,7 @@ namespace BaseDatos
 
             Command = new SqlCommand(NombreStoredProcedure, Connection);
 
-            Command.CommandType = System.Data.CommandType.StoredProcedure;
+            Command.CommandType = CommandType.StoredProcedure;
 
             if (Parametros == null)
             {
