@@ -93,7 +93,7 @@ namespace Mis.Operaciones.Apps
                     {
                         if (dgv.Rows[i].Displayed) { yPos += dgv.Rows[i].Height; }
                     }
-                    _selectedObject = (object)dgv.Rows[e.RowIndex].Tag;
+                    _selectedObject = dgv.Rows[e.RowIndex].Tag;
                 }
             }
         }
@@ -154,7 +154,7 @@ namespace Mis.Operaciones.Apps
                     dgv.Rows.Add();
                     // The row Tag holds the Despachante itself. getTagFromSelectedRow and
                     // CellMouseClick read the object back from here, not from the cell texts.
-                    dgv.Rows[i].Tag = (object)d;
+                    dgv.Rows[i].Tag = d;
                     columnIndex = 0;
 
 

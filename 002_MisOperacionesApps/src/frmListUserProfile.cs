@@ -146,7 +146,7 @@ namespace Mis.Operaciones.Apps
                     dgv.Rows.Add();
                     // The Tag carries the profile object itself; getTagFromSelectedRow casts it
                     // back, so rows must only ever hold UserProfile tags.
-                    dgv.Rows[row].Tag = (object)item;
+                    dgv.Rows[row].Tag = item;
                     int col = 0;
                     // Cell order must match the column order added above: UserId first, then
                     // UserName.

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
-using prncosto = DevExpress.XtraPrinting;
+using DevExpress.XtraPrinting;
 using System.Diagnostics;
 using Alpha.Operaciones.Carga;
 using Alpha.Util;
@@ -131,17 +131,17 @@ namespace Mis.Operaciones.Apps
             }
 
             //Aspecto.
-            prncosto.PrintableComponentLink printableComponentLink = new prncosto.PrintableComponentLink(this.printingSystem1);
+            PrintableComponentLink printableComponentLink = new PrintableComponentLink(this.printingSystem1);
 
             printableComponentLink.Component = this.gridControl1;
-            prncosto.PageHeaderFooter phf = printableComponentLink.PageHeaderFooter as prncosto.PageHeaderFooter;
+            PageHeaderFooter phf = printableComponentLink.PageHeaderFooter as PageHeaderFooter;
             phf.Header.Content.Clear();
             // The three entries fill the left, center and right header slots. The bracketed tokens
             // are filled in by the printing system when the page is drawn.
             phf.Header.Content.AddRange(new string[] { producto, sTituloReporte, "[Date Printed]" });
-            phf.Header.LineAlignment = prncosto.BrickAlignment.Center;
+            phf.Header.LineAlignment = BrickAlignment.Center;
             phf.Footer.Content.AddRange(new string[] { "Por: [User Name]", producto + " - Alpha 2000", "Página [Page # of Pages #]   " });
-            phf.Footer.LineAlignment = prncosto.BrickAlignment.Center;
+            phf.Footer.LineAlignment = BrickAlignment.Center;
             // Landscape gives wide operation grids more room across the page.
             printableComponentLink.Landscape = true;
             printableComponentLink.ShowPreviewDialog();
@@ -373,7 +373,7 @@ namespace Mis.Operaciones.Apps
                 }
                 catch (Exception ex)
                 {
-                    String _StackTrace = ex.StackTrace.ToString();
+                    String _StackTrace = ex.StackTrace;
                     // The stack trace is cut to start at the first frame in that namespace. If no
                     // such frame exists, the full trace is shown.
                     int ind = _StackTrace.IndexOf("Alpha.Consulta_Operaciones.");
@@ -382,7 +382,7 @@ namespace Mis.Operaciones.Apps
                         _StackTrace = _StackTrace.Substring(ind, _StackTrace.Length - ind);
                     }
 
-                    MessageBox.Show("Error pasando Despacho a GenerarTXTEspecial. \nVerificar que tenga instalado correctamente el programa.\n" + _StackTrace + "\n" + ex.Message.ToString());
+                    MessageBox.Show("Error pasando Despacho a GenerarTXTEspecial. \nVerificar que tenga instalado correctamente el programa.\n" + _StackTrace + "\n" + ex.Message);
 
                 }
 
@@ -486,7 +486,7 @@ namespace Mis.Operaciones.Apps
 
             // The report is read again by ID so the editor gets the stored copy, not the combo's
             // item.
-            repPer = SqlFactory.getReportesPersonalizadosDA().SelectFirstBy((int)_ID);
+            repPer = SqlFactory.getReportesPersonalizadosDA().SelectFirstBy(_ID);
             if (repPer == null)
             {
                 MessageBox.Show("No se pudo cargar el reporte solicitado");
@@ -522,7 +522,7 @@ namespace Mis.Operaciones.Apps
             // server.
             if (backupFileName != null)
             {
-                MessageBox.Show("Se Genero la Copia de Seguridad Correctamente en : \n\n[Servidor] : ".ToString() + backupFileName , "¡Atención!", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("Se Genero la Copia de Seguridad Correctamente en : \n\n[Servidor] : " + backupFileName , "¡Atención!", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             else
             {
@@ -658,8 +658,8 @@ namespace Mis.Operaciones.Apps
         private void Borrar_Click(object sender, EventArgs e)
         {
             BorrarDA borrarDA = new BorrarDA();
-            string var = Prompt.ShowDialog("Ingrese la clave para Reprocesar los despachos", "Clave");
-            if (var == "CLAVE_CONFIRMACION")
+            string clave = Prompt.ShowDialog("Ingrese la clave para Reprocesar los despachos", "Clave");
+            if (clave == "CLAVE_CONFIRMACION")
             {
                 borrarDA.ReprocesarItems("CLAVE_CONFIRMACION");
                 MessageBox.Show("Ya se encuentra lista base para reprocesar los ");
@@ -675,8 +675,8 @@ namespace Mis.Operaciones.Apps
         private void button2_Click(object sender, EventArgs e)
         {
             BorrarDA borrarDA = new BorrarDA();
-            string var = Prompt.ShowDialog("Ingrese la clave para borrar los despachos", "Clave");
-            if (var == "CLAVE_CONFIRMACION")
+            string clave = Prompt.ShowDialog("Ingrese la clave para borrar los despachos", "Clave");
+            if (clave == "CLAVE_CONFIRMACION")
             {
                 borrarDA.BorrarBaseDeDatos("CLAVE_CONFIRMACION");
                 MessageBox.Show("Se borró la base de datos.");

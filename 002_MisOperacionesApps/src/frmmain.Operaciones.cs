@@ -100,16 +100,13 @@ namespace Mis.Operaciones.Apps
             CuitDespachante = cboCuitDespachante.Text == "" ? null : cboCuitDespachante.Text;
             CuitImpoExpo = cboCuitImpoImpo.Text == "" ? null : cboCuitImpoImpo.Text;
 
-            Desde = dteDesde.DateTime;
-            Hasta = dteHasta.DateTime; 
-
     
             compradorVendedor = cboCompradorVendedor.Text == "" ? null : cboCompradorVendedor.Text;
 
             // The arguments are positional: despachante and importer/exporter tax IDs, date range,
             // buyer/seller, three unused nulls, despacho, estado, destinacion and a final null.
             // Reordering them changes which filter each value feeds.
-            _listCaratulaCaratula = SqlFactory.getDespachoFullDA().SelectSearch(CuitDespachante
+            _listCaratula = SqlFactory.getDespachoFullDA().SelectSearch(CuitDespachante
                                                                           , CuitImpoExpo 
                                                                           , Desde
                                                                           , Hasta
@@ -124,7 +121,7 @@ namespace Mis.Operaciones.Apps
 
             // Only null is treated as a failure. An empty list is not null, so it still binds and
             // shows "Cantidad de Registros: 0".
-            if (_listCaratulaCaratula == null)
+            if (_listCaratula == null)
             {
                 MessageBox.Show("Error no retorno valores SqlFactory.getDespachoFullDA().SelectSearch(CUIT_DESPACHANTE, CUIT_IMPOEXPO, Fecha_Desde, Fecha_Hasta, COMPRADOR_VENDEDOR, null, null, null, DESPACHO, ESTADO, DESTINACION, null);");
                 Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -134,7 +131,7 @@ namespace Mis.Operaciones.Apps
 
             // The list is bound before captions are set because the columns below only exist once
             // the grid has built them from the data source.
-            gridControl1.DataSource = _listCaratulaCaratula;
+            gridControl1.DataSource = _listCaratula;
             gridView1.GridControl = gridControl1;
             gridControl1.Refresh();
 
@@ -142,7 +139,7 @@ namespace Mis.Operaciones.Apps
             dgri.Titulo = "Operaciones";
             gridView1.Tag = dgri;
 
-            stCantidadReg.Text = " -  Cantidad de Registros: " + _listCaratulaCaratula.Count;
+            stCantidadReg.Text = " -  Cantidad de Registros: " + _listCaratula.Count;
             stTeclasAccesoRapido.Text = "  -  F1  [Mostrar/Ocultar Panel de Busqueda]   F2  [Mostrar/Ocular Selector de Columnas]  ";
 
 
@@ -203,7 +200,7 @@ namespace Mis.Operaciones.Apps
                 col.Visible = false;
 
                 // The match uses ToLower, so the case labels must be written in lower case.
-                switch (col.FieldName.ToString().ToLower())
+                switch (col.FieldName.ToLower())
                 {                    
                     case "destinacion":  
                         {
@@ -498,7 +495,7 @@ namespace Mis.Operaciones.Apps
                 {
                     // The command line is appended as given after the program name, so any quoting
                     // has to be done by the caller.
-                    _IntArguments = _IntArguments + String.Format(CultureInfo.InvariantCulture, " {0}", _CommandLine, CultureInfo.InvariantCulture);
+                    _IntArguments = _IntArguments + String.Format(CultureInfo.InvariantCulture, " {0}", _CommandLine);
                 }
 
                 ProcessStartInfo StartInfo = new ProcessStartInfo( _IntFileNameToExecute, _IntArguments);
@@ -513,8 +510,6 @@ namespace Mis.Operaciones.Apps
                 proc.StartInfo = StartInfo;
                 proc.Start();
                 // This waits for cmd.exe to exit, which blocks the calling thread until then.
-                proc.WaitForExit();
-
                 proc.WaitForExit();
             }
             catch (Win32Exception exX)
@@ -705,9 +700,9 @@ namespace Mis.Operaciones.Apps
             // The first load uses the date range set just above.
             CargarDatosOperaciones(true);
 
-            if (_listCaratulaCaratula != null)
+            if (_listCaratula != null)
             {
-                gridControl1.DataSource = _listCaratulaCaratula;
+                gridControl1.DataSource = _listCaratula;
                 gridView1.GridControl = gridControl1;
 
                 // These options are set after the first load, so they also govern every later
@@ -909,7 +904,7 @@ namespace Mis.Operaciones.Apps
 
                             foreach (var item in items)
                             {
-                                this.repositoryItemComboBox1.Items.Add(item as object);
+                                this.repositoryItemComboBox1.Items.Add(item);
                             }
                         }
 

@@ -35,7 +35,7 @@ namespace Mis.Operaciones.Apps
         /// <summary>
         /// Results of the last queries. They are replaced on every load and not merged.
         /// </summary>
-        private List<DespachoFull> _listCaratulaCaratula;
+        private List<DespachoFull> _listCaratula;
         private List<DespachoItems> _listDespachosItems;
         frmPresentacionGraficos frmpresentaciongraficos;
   
@@ -597,7 +597,7 @@ namespace Mis.Operaciones.Apps
         /// Desde and Hasta span covers the years from 2001 to 2030, but the query does not use
         /// them. Their parse also depends on the current culture.
         /// </summary>
-        private void cargarxxxxx()
+        private void CargarReporteFechasConFiltro()
         {
             DateTime Desde = System.Convert.ToDateTime("01/01/2001");
             DateTime Hasta = System.Convert.ToDateTime("01/01/2030");
