@@ -15,6 +15,6 @@ iniciar_standin 14330 misoperaciones
 iniciar_portal 50750
 iniciar_actualizaciones 50780 stubs/update
 iniciar_pantalla
-PROGRAMA="$PWD/002_MisOperacionesApps/bin/Debug/net48/Mis.Operaciones.Apps.exe"
+PROGRAMA="$PWD/Mis.Operaciones.Apps/bin/Debug/net48/Mis.Operaciones.Apps.exe"
 cd "$(dirname "$PROGRAMA")"
 LANG=$IDIOMA MONO_IOMAP=all mono "$PROGRAMA"
