@@ -13,7 +13,7 @@ namespace MisOperaciones.Tests
         public void ReportePersonalizado_AltaModificacionListaYEjecucion()
         {
             var da = SqlFactory.getReportesPersonalizadosDA();
-            Assert.Contains(SqlFactory.getCampoReporteDA().geCampos(), c => c.Nombre == "NroDespacho");
+            Assert.Contains(SqlFactory.getCampoReporteDA().getCampos(), c => c.Nombre == "NroDespacho");
 
             var reporte = new ReportesPersonalizados { Nombre = "Por canal", Campos = "NroDespacho ,CANAL ", Notas = "" };
             int id = da.Insert(reporte);

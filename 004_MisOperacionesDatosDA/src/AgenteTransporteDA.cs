@@ -3,7 +3,6 @@ namespace Mis.Operaciones.Datos.DA
     using BaseDatos;
     using Mis.Operaciones.Modelo;
     using System.Data.SqlClient;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Has no members.

@@ -13,19 +13,19 @@ namespace Mis.Operaciones.Datos.DA
             try
             {
                 clsSQL connection = ConnectionFactory.getInstancia.getConnection();
-                using (SqlConnection connection2 = new SqlConnection(connection.ConnectionString))
+                using (SqlConnection conn = new SqlConnection(connection.ConnectionString))
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
-                        connection2.Open();
-                        command.Connection = connection2;
+                        conn.Open();
+                        command.Connection = conn;
                         command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "sp_Backup_Base";
                         // Gives the procedure 90 seconds instead of the 30-second ADO.NET default.
                         command.CommandTimeout = 90;
                         // Output parameter of up to 255 characters; it is read only after
                         // ExecuteNonQuery, once the procedure has run.
-                        command.Parameters.Add("@Directorio", SqlDbType.VarChar, 0xff).Direction = ParameterDirection.Output;
+                        command.Parameters.Add("@Directorio", SqlDbType.VarChar, 255).Direction = ParameterDirection.Output;
                         SqlParameter parameter = command.Parameters.Add("@Return", SqlDbType.Int);
                         parameter.Direction = ParameterDirection.ReturnValue;
                         command.ExecuteNonQuery();

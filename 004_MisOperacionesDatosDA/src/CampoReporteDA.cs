@@ -8,7 +8,6 @@ namespace Mis.Operaciones.Datos.DA
     using System.Collections.Generic;
     using System.Data;
     using System.Data.SqlClient;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Lists column names that can appear in custom reports.
@@ -18,19 +17,19 @@ namespace Mis.Operaciones.Datos.DA
         /// <summary>
         /// Returns null rather than an empty list when the query fails.
         /// </summary>
-        public List<CampoReporte> geCampos()
+        public List<CampoReporte> getCampos()
         {
             SqlDataReader reader = null;
             try
             {
                 clsSQL connection = ConnectionFactory.getInstancia.getConnection();
-                using (SqlConnection connection2 = new SqlConnection(connection.ConnectionString))
+                using (SqlConnection conn = new SqlConnection(connection.ConnectionString))
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
-                        connection2.Open();
+                        conn.Open();
                         List<CampoReporte> list = new List<CampoReporte>();
-                        command.Connection = connection2;
+                        command.Connection = conn;
                         command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "SeleccionarCamposReportesPersonalizados";
                         command.CommandTimeout = 15;

@@ -4,7 +4,6 @@ namespace Mis.Operaciones.Datos.DA
     using Mis.Operaciones.Datos;
     using Mis.Operaciones.Modelo;
     using System.Data.SqlClient;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Has no members.

@@ -7,7 +7,6 @@ namespace Mis.Operaciones.Datos.DA
     using System.Collections.Generic;
     using System.Data;
     using System.Data.SqlClient;
-    using System.Runtime.CompilerServices;
 
     public class DespachoCambiosDeEstadoDA
     {
@@ -21,13 +20,13 @@ namespace Mis.Operaciones.Datos.DA
             try
             {
                 clsSQL connection = ConnectionFactory.getInstancia.getConnection();
-                using (SqlConnection connection2 = new SqlConnection(connection.ConnectionString))
+                using (SqlConnection conn = new SqlConnection(connection.ConnectionString))
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
-                        connection2.Open();
+                        conn.Open();
                         List<DespachoCambiosDeEstado> list = new List<DespachoCambiosDeEstado>();
-                        command.Connection = connection2;
+                        command.Connection = conn;
                         command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "sp_DespachoCambiosDeEstadoLoadSearch";
                         // Ten-second timeout, much shorter than the 30-second default.

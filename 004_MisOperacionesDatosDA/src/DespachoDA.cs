@@ -267,17 +267,17 @@ namespace Mis.Operaciones.Datos.DA
             {
                 // float keeps about 7 significant digits, so large amounts lose precision. For
                 // example, 12345678.91 becomes 12345679.
-                oDespacho.FOB = (float?)float.Parse(Fila["FOB"].ToString());
+                oDespacho.FOB = float.Parse(Fila["FOB"].ToString());
             }
             oDespacho.FOB_MONEDA = Fila["FOB_MONEDA"].ToString();
             if (!Convert.IsDBNull(Fila["FLETE"]))
             {
-                oDespacho.FLETE = (float?)float.Parse(Fila["FLETE"].ToString());
+                oDespacho.FLETE = float.Parse(Fila["FLETE"].ToString());
             }
             oDespacho.FLETE_MONEDA = Fila["FLETE_MONEDA"].ToString();
             if (!Convert.IsDBNull(Fila["SEGURO"]))
             {
-                oDespacho.SEGURO = (float?)float.Parse(Fila["SEGURO"].ToString());
+                oDespacho.SEGURO = float.Parse(Fila["SEGURO"].ToString());
             }
             oDespacho.SEGURO_MONEDA = Fila["SEGURO_MONEDA"].ToString();
             oDespacho.AGENTE_TRANSPORTE = Fila["AGENTE_TRANSPORTE"].ToString();
@@ -285,15 +285,15 @@ namespace Mis.Operaciones.Datos.DA
             oDespacho.DOCUMENTO_TRANSPORTE = Fila["DOCUMENTO_TRANSPORTE"].ToString();
             if (!Convert.IsDBNull(Fila["TOTAL_BULTOS"]))
             {
-                oDespacho.TOTAL_BULTOS = (float?)float.Parse(Fila["TOTAL_BULTOS"].ToString());
+                oDespacho.TOTAL_BULTOS = float.Parse(Fila["TOTAL_BULTOS"].ToString());
             }
             if (!Convert.IsDBNull(Fila["PESO_BRUTO"]))
             {
-                oDespacho.PESO_BRUTO = (float?)float.Parse(Fila["PESO_BRUTO"].ToString());
+                oDespacho.PESO_BRUTO = float.Parse(Fila["PESO_BRUTO"].ToString());
             }
             if (!Convert.IsDBNull(Fila["PESO_GUIA"]))
             {
-                oDespacho.PESO_GUIA = (float?)float.Parse(Fila["PESO_GUIA"].ToString());
+                oDespacho.PESO_GUIA = float.Parse(Fila["PESO_GUIA"].ToString());
             }
             oDespacho.NroDespacho = Fila["NroDespacho"].ToString();
             oDespacho.Estado = Fila["Estado"].ToString();
@@ -365,17 +365,17 @@ namespace Mis.Operaciones.Datos.DA
             oDespacho.DescripcionCondicionVenta = Fila["DescripcionCondicionVenta"].ToString(); 
             if (!Convert.IsDBNull(Fila["FOB"]))
             {
-                oDespacho.FOB = (float?)float.Parse(Fila["FOB"].ToString());
+                oDespacho.FOB = float.Parse(Fila["FOB"].ToString());
             }
             oDespacho.FOB_MONEDA = Fila["FOB_MONEDA"].ToString();
             if (!Convert.IsDBNull(Fila["FLETE"]))
             {
-                oDespacho.FLETE = (float?)float.Parse(Fila["FLETE"].ToString());
+                oDespacho.FLETE = float.Parse(Fila["FLETE"].ToString());
             }
             oDespacho.FLETE_MONEDA = Fila["FLETE_MONEDA"].ToString();
             if (!Convert.IsDBNull(Fila["SEGURO"]))
             {
-                oDespacho.SEGURO = (float?)float.Parse(Fila["SEGURO"].ToString());
+                oDespacho.SEGURO = float.Parse(Fila["SEGURO"].ToString());
             }
             oDespacho.SEGURO_MONEDA = Fila["SEGURO_MONEDA"].ToString();
             oDespacho.AGENTE_TRANSPORTE = Fila["AGENTE_TRANSPORTE"].ToString();
@@ -383,15 +383,15 @@ namespace Mis.Operaciones.Datos.DA
             oDespacho.DOCUMENTO_TRANSPORTE = Fila["DOCUMENTO_TRANSPORTE"].ToString();
             if (!Convert.IsDBNull(Fila["TOTAL_BULTOS"]))
             {
-                oDespacho.TOTAL_BULTOS = (float?)float.Parse(Fila["TOTAL_BULTOS"].ToString());
+                oDespacho.TOTAL_BULTOS = float.Parse(Fila["TOTAL_BULTOS"].ToString());
             }
             if (!Convert.IsDBNull(Fila["PESO_BRUTO"]))
             {
-                oDespacho.PESO_BRUTO = (float?)float.Parse(Fila["PESO_BRUTO"].ToString());
+                oDespacho.PESO_BRUTO = float.Parse(Fila["PESO_BRUTO"].ToString());
             }
             if (!Convert.IsDBNull(Fila["PESO_GUIA"]))
             {
-                oDespacho.PESO_GUIA = (float?)float.Parse(Fila["PESO_GUIA"].ToString());
+                oDespacho.PESO_GUIA = float.Parse(Fila["PESO_GUIA"].ToString());
             }
             oDespacho.NroDespacho = Fila["NroDespacho"].ToString();
             oDespacho.Estado = Fila["Estado"].ToString();

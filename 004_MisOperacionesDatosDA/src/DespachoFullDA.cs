@@ -7,7 +7,6 @@ namespace Mis.Operaciones.Datos.DA
     using System.Collections.Generic;
     using System.Data;
     using System.Data.SqlClient;
-    using System.Runtime.CompilerServices;
 
     public class DespachoFullDA
     {
@@ -22,13 +21,13 @@ namespace Mis.Operaciones.Datos.DA
             try
             {
                 clsSQL connection = ConnectionFactory.getInstancia.getConnection();
-                using (SqlConnection connection2 = new SqlConnection(connection.ConnectionString))
+                using (SqlConnection conn = new SqlConnection(connection.ConnectionString))
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
-                        connection2.Open();
+                        conn.Open();
                         List<DespachoFull> list = new List<DespachoFull>();
-                        command.Connection = connection2;
+                        command.Connection = conn;
                         command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "sp_DespachoFullLoadSearch";
                         command.CommandTimeout = 10;
@@ -85,12 +84,12 @@ namespace Mis.Operaciones.Datos.DA
             try
             {
                 clsSQL connection = ConnectionFactory.getInstancia.getConnection();
-                using (SqlConnection connection2 = new SqlConnection(connection.ConnectionString))
+                using (SqlConnection conn = new SqlConnection(connection.ConnectionString))
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
-                        connection2.Open();
-                        command.Connection = connection2;
+                        conn.Open();
+                        command.Connection = conn;
                         command.CommandType = CommandType.Text;
                         // Plain text query that selects every column; loadd needs every column it
                         // reads to be present.

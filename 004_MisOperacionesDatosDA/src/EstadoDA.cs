@@ -7,7 +7,6 @@ namespace Mis.Operaciones.Datos.DA
     using System.Collections.Generic;
     using System.Data;
     using System.Data.SqlClient;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Data access for the status catalogue. Most methods return -1 or null on error after logging;
@@ -45,12 +44,12 @@ namespace Mis.Operaciones.Datos.DA
             try
             {
                 clsSQL connection = ConnectionFactory.getInstancia.getConnection();
-                using (SqlConnection connection2 = new SqlConnection(connection.ConnectionString))
+                using (SqlConnection conn = new SqlConnection(connection.ConnectionString))
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
-                        connection2.Open();
-                        command.Connection = connection2;
+                        conn.Open();
+                        command.Connection = conn;
                         command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "sp_EstadoInsert";
                         command.CommandTimeout = 10;
@@ -88,12 +87,12 @@ namespace Mis.Operaciones.Datos.DA
             try
             {
                 clsSQL connection = ConnectionFactory.getInstancia.getConnection();
-                using (SqlConnection connection2 = new SqlConnection(connection.ConnectionString))
+                using (SqlConnection conn = new SqlConnection(connection.ConnectionString))
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
-                        connection2.Open();
-                        command.Connection = connection2;
+                        conn.Open();
+                        command.Connection = conn;
                         command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "sp_EstadoUpdate";
                         command.CommandTimeout = 10;
@@ -124,13 +123,13 @@ namespace Mis.Operaciones.Datos.DA
             try
             {
                 clsSQL connection = ConnectionFactory.getInstancia.getConnection();
-                using (SqlConnection connection2 = new SqlConnection(connection.ConnectionString))
+                using (SqlConnection conn = new SqlConnection(connection.ConnectionString))
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
-                        connection2.Open();
+                        conn.Open();
                         List<Mis.Operaciones.Modelo.Estado> list = new List<Mis.Operaciones.Modelo.Estado>();
-                        command.Connection = connection2;
+                        command.Connection = conn;
                         command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "sp_EstadoLoadDynamically";
                         command.CommandTimeout = 10;
@@ -187,13 +186,13 @@ namespace Mis.Operaciones.Datos.DA
             try
             {
                 clsSQL connection = ConnectionFactory.getInstancia.getConnection();
-                using (SqlConnection connection2 = new SqlConnection(connection.ConnectionString))
+                using (SqlConnection conn = new SqlConnection(connection.ConnectionString))
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
-                        connection2.Open();
+                        conn.Open();
                         List<Mis.Operaciones.Modelo.Estado> list = new List<Mis.Operaciones.Modelo.Estado>();
-                        command.Connection = connection2;
+                        command.Connection = conn;
                         command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "sp_EstadoLoadAll";
                         command.CommandTimeout = 10;
@@ -246,12 +245,12 @@ namespace Mis.Operaciones.Datos.DA
             try
             {
                 clsSQL connection = ConnectionFactory.getInstancia.getConnection();
-                using (SqlConnection connection2 = new SqlConnection(connection.ConnectionString))
+                using (SqlConnection conn = new SqlConnection(connection.ConnectionString))
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
-                        connection2.Open();
-                        command.Connection = connection2;
+                        conn.Open();
+                        command.Connection = conn;
                         command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "sp_EstadoDelete";
                         command.CommandTimeout = 10;
@@ -276,12 +275,12 @@ namespace Mis.Operaciones.Datos.DA
             try
             {
                 clsSQL connection = ConnectionFactory.getInstancia.getConnection();
-                using (SqlConnection connection2 = new SqlConnection(connection.ConnectionString))
+                using (SqlConnection conn = new SqlConnection(connection.ConnectionString))
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
-                        connection2.Open();
-                        command.Connection = connection2;
+                        conn.Open();
+                        command.Connection = conn;
                         command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "sp_EstadoLoadByPrimaryKey";
                         command.CommandTimeout = 10;
@@ -336,12 +335,12 @@ namespace Mis.Operaciones.Datos.DA
             try
             {
                 clsSQL connection = ConnectionFactory.getInstancia.getConnection();
-                using (SqlConnection connection2 = new SqlConnection(connection.ConnectionString))
+                using (SqlConnection conn = new SqlConnection(connection.ConnectionString))
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
-                        connection2.Open();
-                        command.Connection = connection2;
+                        conn.Open();
+                        command.Connection = conn;
                         command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "sp_EstadoLoadByPrimaryKey";
                         command.CommandTimeout = 10;

@@ -35,7 +35,7 @@ namespace Mis.Operaciones.Apps
             {
                 txNombre.Text = _reportes_Personalizados.Nombre;
                 txNotas.Text = _reportes_Personalizados.Notas;
-                _ListCamposReportesDisponibles = SqlFactory.getCampoReporteDA().geCampos();
+                _ListCamposReportesDisponibles = SqlFactory.getCampoReporteDA().getCampos();
                 if (_ListCamposReportesDisponibles != null)
                 {
                     gridControl1.DataSource = _ListCamposReportesDisponibles;
