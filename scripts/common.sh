@@ -49,10 +49,10 @@ detener_postgres() {
     como_postgres "$PGBIN/pg_ctl" -D "$RUN/pg" -m fast stop >/dev/null
 }
 
-# crear_base NOMBRE: a new database with the program's schema (004_MisOperacionesDatosDA/sql).
+# crear_base NOMBRE: a new database with the program's schema (Mis.Operaciones.Datos/sql).
 crear_base() {
     echo 'CREATE DATABASE :"base";' | psql_local -d postgres -v base="$1"
-    psql_local -d "$1" -f 004_MisOperacionesDatosDA/sql/01_tablas.sql -f 004_MisOperacionesDatosDA/sql/02_procedimientos.sql
+    psql_local -d "$1" -f Mis.Operaciones.Datos/sql/01_tablas.sql -f Mis.Operaciones.Datos/sql/02_procedimientos.sql
     echo "ALTER DATABASE :\"base\" SET misoperaciones.directorio_backup = :'dir';" | psql_local -d "$1" -v base="$1" -v dir="$RUN/backup"
 }
 

@@ -3,7 +3,7 @@
 // RPC (stored-procedure call) and SQL batch is handed to PostgreSQL through Npgsql, with the
 // values always passed as query parameters.
 //
-// How a procedure maps onto PostgreSQL (the schema in 004_MisOperacionesDatosDA/sql follows it):
+// How a procedure maps onto PostgreSQL (the schema in Mis.Operaciones.Datos/sql follows it):
 // - procedure X called with @A, @B runs SELECT * FROM x(a => $1, b => $2); procedure and
 //   parameter names are compared ignoring case and trailing blanks. A parameter sent without a
 //   value (C# null) is left out, so the function's default applies; output parameters are not
