@@ -27,7 +27,7 @@ namespace Mis.Util.LiveUpdate
                     fileSql.Version = version;
                     fileSql.NameFile = file_.Name;
                     fileSql.FullPath = file_.FullName;
-                    list.Add((AFileSqlUpdate)fileSql);
+                    list.Add(fileSql);
                 }
             }
             return list;
@@ -46,7 +46,7 @@ namespace Mis.Util.LiveUpdate
                     fileSql.Version = version;
                     fileSql.NameFile = file_.Name;
                     fileSql.FullPath = file_.FullName;
-                    list.Add((AFileSqlUpdate)fileSql);
+                    list.Add(fileSql);
                 }
             }
             return list;

@@ -37,13 +37,13 @@ namespace Mis.Util.LiveUpdate
 
                     string[] sqlSort = fileData.Split(new string[] { "1478963214789632147896321" }, StringSplitOptions.RemoveEmptyEntries);
 
-                    GenerateProgressEventArgs eee = new GenerateProgressEventArgs(totalScript, sqlSort.GetLength(0), 0);
-                    InvokeGenerateProgress(eee);
+                    GenerateProgressEventArgs progreso = new GenerateProgressEventArgs(totalScript, sqlSort.GetLength(0), 0);
+                    InvokeGenerateProgress(progreso);
 
                     foreach (string frag in sqlSort)
                     {
-                        eee = new GenerateProgressEventArgs(totalScript, sqlSort.GetLength(0), sqlCount);
-                        InvokeGenerateProgress(eee);
+                        progreso = new GenerateProgressEventArgs(totalScript, sqlSort.GetLength(0), sqlCount);
+                        InvokeGenerateProgress(progreso);
                         sqlCount++;
 
                         MyLog.getLog().Debug(frag);

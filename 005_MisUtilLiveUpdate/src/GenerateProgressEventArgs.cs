@@ -18,13 +18,13 @@ namespace Mis.Util.LiveUpdate
         }
 
         #region properties
-        public Int32 TotalOperaciones
+        public Int32 TotalScripts
         {
             get { return _totalScripts; }
             set { _totalScripts = value; }
         }
 
-        public Int32 TotalCampos
+        public Int32 TotalSqls
         {
             get { return _totalSqls; }
             set { _totalSqls = value; }

@@ -18,7 +18,7 @@ namespace Mis.Util.LiveUpdate
                     frmUpdate.Version = version;
                     frmUpdate.NameFilesUpdate = findNameSqlUpdate;
                     frmUpdate.ShowDialog();
-                    return (frmUpdate.getCancel() || frmUpdate.Error) ? true : false;
+                    return frmUpdate.getCancel() || frmUpdate.Error;
                 }
             }
             catch(Exception e)
@@ -33,14 +33,14 @@ namespace Mis.Util.LiveUpdate
             SqlDataReader dr = null;
             try
             {
-                using (SqlConnection con = (SqlConnection)Configuracion.Connection)
+                using (SqlConnection con = Configuracion.Connection)
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
                         string version = null;
                         con.Open();
                         command.Connection = con;
-                        command.CommandType = System.Data.CommandType.StoredProcedure;
+                        command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "VersionBD";
                         command.CommandTimeout = 10;
                         dr = command.ExecuteReader();
@@ -77,14 +77,14 @@ namespace Mis.Util.LiveUpdate
             SqlDataReader dr = null;
             try
             {
-                using (SqlConnection con = (SqlConnection)Configuracion.Connection)
+                using (SqlConnection con = Configuracion.Connection)
                 {
                     using (SqlCommand command = new SqlCommand())
                     {
                         string version = null;
                         con.Open();
                         command.Connection = con;
-                        command.CommandType = System.Data.CommandType.StoredProcedure;
+                        command.CommandType = CommandType.StoredProcedure;
                         command.CommandText = "VersionBD";
                         command.CommandTimeout = 10;
                         dr = command.ExecuteReader();

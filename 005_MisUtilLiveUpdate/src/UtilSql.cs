@@ -15,7 +15,7 @@ namespace Mis.Util.LiveUpdate
         public static SqlTransaction SqlTran { get => sqlTran; set => sqlTran = value; }
         public static SqlConnection SqlConn { get => sqlConn; set => sqlConn = value; }
 
-        public static int ExecuteNonQueryWhitoutTrans(string sql)
+        public static int ExecuteNonQueryWithoutTrans(string sql)
         {
             try
             {
@@ -33,8 +33,7 @@ namespace Mis.Util.LiveUpdate
 
                 // SqlTran may be null here, and the statement then runs outside any transaction.
                 SqlCommand sqlCommand = new SqlCommand(sql, sqlConn, sqlTran);
-                int ok = sqlCommand.ExecuteNonQuery();
-                return ok;
+                return sqlCommand.ExecuteNonQuery();
             }
             catch (Exception ex)
             {
@@ -70,8 +69,7 @@ namespace Mis.Util.LiveUpdate
                 }
 
                 SqlCommand sqlCommand = new SqlCommand(sql, sqlConn, sqlTran);
-                int ok = sqlCommand.ExecuteNonQuery();
-                return ok;
+                return sqlCommand.ExecuteNonQuery();
 
             }
             catch (Exception ex)
@@ -104,8 +102,7 @@ namespace Mis.Util.LiveUpdate
                 }
 
                 SqlCommand sqlCommand = new SqlCommand(sql, sqlConn, sqlTran);
-                int ok = sqlCommand.ExecuteNonQuery();
-                return ok;
+                return sqlCommand.ExecuteNonQuery();
 
             }
             catch (Exception ex)
@@ -139,8 +136,7 @@ namespace Mis.Util.LiveUpdate
                 }
 
                 SqlCommand sqlCommand = new SqlCommand(sql, sqlConn, sqlTran);
-                int ok = sqlCommand.ExecuteNonQuery();
-                return ok;
+                return sqlCommand.ExecuteNonQuery();
             }
             catch (Exception ex)
             {

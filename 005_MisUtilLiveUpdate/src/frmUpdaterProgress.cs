@@ -64,7 +64,7 @@ namespace Mis.Util.LiveUpdate
             }
             else
             {
-                porcentaje = (e.TotalProcesado * 100) / (e.TotalCampos * e.TotalOperaciones);
+                porcentaje = (e.TotalProcesado * 100) / (e.TotalSqls * e.TotalScripts);
             }
             backgroundWorker1.ReportProgress(porcentaje);
         }
