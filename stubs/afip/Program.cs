@@ -1,6 +1,6 @@
 // STAND-IN for the customs portal (sign-in, the "Mis Operaciones Aduaneras" service and its
 // reports), which cannot be reached from here. A small HTTP server for the program's portal client
-// (007_MisOperacionesWeb) with Configuracion.setDoAfipDummy on: every portal address then comes
+// (Mis.Operaciones.Web) with Configuracion.setDoAfipDummy on: every portal address then comes
 // here with its path and query. It serves the pages that client requests and parses, and keeps
 // each session in a cookie:
 // - sign-in: login.xhtml (user name), loginClave.xhtml (password; a wrong one gets the portal's
